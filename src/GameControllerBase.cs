@@ -320,7 +320,7 @@ public class GameControllerBase : MonoBehaviour
 
         Debug.Log("ステージ番号" + stageNumber + "コンティニュー回数" + continueCount + "使用ラケット" + sendPlayerID + "スコア" + sendSetPoint + "結果プレイ時間" + sendPlayTime);
 
-        CF.GameHistory.InsertGameStage(
+        JALNEDOR.GameHistory.InsertGameStage(
                     stageNumber: stageNumber,
                     continueCount: continueCount,
                     playerRacketId: sendPlayerID,
@@ -331,7 +331,7 @@ public class GameControllerBase : MonoBehaviour
                     errorMessage: string.Empty
                 );
 
-        CF.TableTennis3DUser.TableTennis3DUserManager.Send();
+        JALNEDOR.TableTennis3DUser.TableTennis3DUserManager.Send();
     }
 
     public virtual void TouchIsGrip()

@@ -113,7 +113,7 @@ public class LoginBonusManager : MonoBehaviour
     {
         // Only when the server has returned a generateId is the bonus granted and the dialog
         // shown.
-        CF.UserDataManager.Login(json =>
+        JALNEDOR.UserDataManager.Login(json =>
         {
             ReceiveFlg = true;
             DateTime serverTime = DateTime.Parse(json.serverDateTime);
@@ -195,7 +195,7 @@ public class LoginBonusManager : MonoBehaviour
 
         Login(true);
 
-        CF.UserDataManager.LoginGetSend(null, null);
+        JALNEDOR.UserDataManager.LoginGetSend(null, null);
     }
 
     /// <summary>

@@ -955,17 +955,17 @@ public class PlayGameController : GameControllerBase {
             sendDifficulty = LevelSelectManager.GetDifficulty;
             // 難易度に設定されているポイント数の取得
             sendPoinsNumber = LevelSelectManager.GetPointsSetNumber;
-            CF.GameHistory.InsertGameFree(sendEnemyID, sendPlayerID, sendSetPoint, sendResult, (int)sendPlayTime, sendDifficulty, sendPoinsNumber);
+            JALNEDOR.GameHistory.InsertGameFree(sendEnemyID, sendPlayerID, sendSetPoint, sendResult, (int)sendPlayTime, sendDifficulty, sendPoinsNumber);
         } else {
             if (!GimmickGame) {
-                CF.GameHistory.InsertGameNormal(sendEnemyID, sendPlayerID, sendSetPoint, sendResult, (int)sendPlayTime);
+                JALNEDOR.GameHistory.InsertGameNormal(sendEnemyID, sendPlayerID, sendSetPoint, sendResult, (int)sendPlayTime);
             } else {
-                CF.GameHistory.InsertGameChallenge(GimmickNumber, GimmickLevel,
+                JALNEDOR.GameHistory.InsertGameChallenge(GimmickNumber, GimmickLevel,
                     sendPlayerID, sendSetPoint, sendResult, (int)sendPlayTime);
             }
         }
         // ユーザー情報の送信
-        CF.TableTennis3DUser.TableTennis3DUserManager.Send();
+        JALNEDOR.TableTennis3DUser.TableTennis3DUserManager.Send();
     }
 
     #endregion レート、リザルト処理

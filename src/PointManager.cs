@@ -397,7 +397,7 @@ public class PointManager : MonoBehaviour
 
 		gameController.SetChenge(true);
 
-		CF.GameHistory.InsertDiamondUse(
+		JALNEDOR.GameHistory.InsertDiamondUse(
 			itemName        : "コンティニュー",
 			itemSubType     : 3,
 			price           : ServerSave.ContinueCost,

@@ -98,7 +98,7 @@ public class RacketSelectManager : MonoBehaviour {
                 // unlocked by RacketModelManager.Start.
                 int rankNum = EnemyAI.aiPara.Count - (RacketData.UnLockNumber[i] - 1);
 
-                if(Language.NowLanguage == Language.LANGUAGE.JAPANESE)
+                if(Language.NowLanguage == Language.LANGUAGE.Japanese)
                 {
                     nodeClone.worldOpenRankText.text = rankNum.ToString();
                     nodeClone.stageOpenRackText.text = RacketData.UnLockNumberStage[i].ToString();
@@ -214,7 +214,7 @@ public class RacketSelectManager : MonoBehaviour {
 
         string name = racketData.name;
         
-        if (Language.NowLanguage != Language.LANGUAGE.JAPANESE)
+        if (Language.NowLanguage != Language.LANGUAGE.Japanese)
         {
             name = racketData.nameEng;
         }

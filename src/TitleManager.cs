@@ -154,7 +154,7 @@ public class TitleManager : MonoBehaviour {
     /// </summary>
     private void ButtonTextChenge() {
 
-        if(Language.NowLanguage == Language.LANGUAGE.JAPANESE) {
+        if(Language.NowLanguage == Language.LANGUAGE.Japanese) {
             stageButtonText.text = ServerSave.StageNameJPN;
             worldTourButtonText.text = ServerSave.WorldTourNameJPN;
         } else {

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The rate prompt on the title.
+/// </summary>
+public class RateDialogTitle : MonoBehaviour
+{
+    public void RateCheck() { }
+}

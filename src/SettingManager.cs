@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The title's settings dialog.
+/// </summary>
+public class SettingManager : MonoBehaviour
+{
+    public void LanguageChenge(int number) { }
+}
