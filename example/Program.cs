@@ -14,8 +14,9 @@ namespace GameHost
             string line;
             while ((line = Console.ReadLine()) != null)
             {
-                if (!host.Run(line)) break;
+                if (!host.Run(line)) return 0;
             }
+            UnityEngine.Engine.Quit();
             return 0;
         }
     }

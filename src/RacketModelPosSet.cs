@@ -22,9 +22,9 @@ public class RacketModelPosSet : MonoBehaviour
         posX = SaveData.RacketGripPosX;
         posY = SaveData.RacketGripPosY;
 
-        // Inverse of RacketGripPosXSet: posX 0.1 gives slider 5; both mappings must change
+        // Inverse of RacketGripPosXSet: posX 0.05 gives slider 5; both mappings must change
         // together.
-        posXSlider.value = (posX / 0.2f) * 10;
+        posXSlider.value = (posX / 0.1f) * 10;
         // Inverse of RacketGripPosYSet: posY 0.145 gives slider 5, assuming a 0-10 slider.
         posYSlider.value = ((posY - 0.09f) / 0.11f) * 10;
 	}
@@ -42,8 +42,7 @@ public class RacketModelPosSet : MonoBehaviour
     /// <param name="slider"></param>
     public void RacketGripPosXSet(Slider slider)
     {
-        // Slider 0-10 becomes 0-1; posX then spans 0-0.1, while the loader above divides by 0.2,
-        // so a saved value reads back at half.
+        // Slider 0-10 becomes 0-1; posX then spans 0-0.1.
         float value = slider.value / 10;
         posX = value * 0.1f;
 

@@ -1,9 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The title's settings dialog.
+/// The title's settings dialog: language, grip position and the tutorial picker.
 /// </summary>
 public class SettingManager : MonoBehaviour
 {
-    public void LanguageChenge(int number) { }
+    /// <summary>
+    /// Saves the language chosen (0 Japanese, 1 English) and sets it.
+    /// </summary>
+    public void LanguageChenge(int number)
+    {
+        SaveData.LanguageKey = number;
+        Language.SetLanguage();
+    }
 }

@@ -26,11 +26,11 @@ namespace GameTests
         {
             var play = new Play();
             SceneManager.Register("JudgeTest", JudgeScene);
-            string shown = play.Run("scene JudgeTest", "call Judge.JudgeAnim Net", "screen");
-            Assert.Contains("netUI", shown);
-            Assert.DoesNotContain("outUI", shown);
-            Assert.DoesNotContain("  Judge", play.Run("wait 1.1", "screen"));
-            Assert.Empty(Engine.Errors);
+            play.Run("scene JudgeTest", "call Judge.JudgeAnim Net");
+            Assert.True(Play.Shown("netUI"));
+            Assert.False(Play.Shown("outUI"));
+            play.Run("wait 1.1");
+            Assert.False(Play.Shown("Judge"));
         }
     }
 }

@@ -233,6 +233,17 @@ namespace UnityEngine
         public static void Pause(bool paused)
         {
             foreach (MonoBehaviour mb in Behaviours()) if (mb.onState) Send(mb, "OnApplicationPause", paused);
+            if (paused) PlayerPrefs.Save();
+        }
+
+        /// <summary>The app quits: the saved data is written and every object goes, the DontDestroyOnLoad ones too.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in Behaviours()) if (mb.onState) Send(mb, "OnApplicationQuit");
+            PlayerPrefs.Save();
+            foreach (GameObject g in Roots) DestroyNow(g);
+            coroutines.Clear();
+            destroys.Clear();
         }
 
         /// <summary>Runs frames of 1/60 s for the given seconds of real time.</summary>

@@ -76,7 +76,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key); }
     }
 
-    /// <summary>Saved values, one "type key=value" line each, in prefs.txt under persistentDataPath.</summary>
+    /// <summary>Saved values, one "key=value" line each, in prefs.txt under persistentDataPath.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
@@ -104,11 +104,7 @@ namespace UnityEngine
         static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\n", "\\n"); }
         static string Unescape(string s) { return s.Replace("\\n", "\n").Replace("\\\\", "\\"); }
 
-        static void Set(string key, string value)
-        {
-            Values[key] = value;
-            Save();
-        }
+        static void Set(string key, string value) { Values[key] = value; }
 
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
         public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
@@ -128,17 +124,10 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
 
+        /// <summary>Writes the file; Unity also does when the app pauses or quits.</summary>
         public static void Save()
         {
             File.WriteAllLines(File_, Values.OrderBy(p => p.Key, System.StringComparer.Ordinal).Select(p => p.Key + "=" + Escape(p.Value)));

@@ -230,7 +230,17 @@ namespace UnityEngine
                 if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) fields[f.Name] = f.GetValue(obj);
             return System.Text.Json.JsonSerializer.Serialize(fields);
         }
-        public static T FromJson<T>(string json) { return System.Text.Json.JsonSerializer.Deserialize<T>(json, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }); }
+        /// <summary>Fills the serialized fields named in the JSON; no constructor runs, as in Unity.</summary>
+        public static T FromJson<T>(string json)
+        {
+            object obj = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(T));
+            using (var doc = System.Text.Json.JsonDocument.Parse(json))
+            {
+                foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    if (doc.RootElement.TryGetProperty(f.Name, out var value)) f.SetValue(obj, System.Text.Json.JsonSerializer.Deserialize(value, f.FieldType));
+            }
+            return (T)obj;
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -52,6 +52,17 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
 
+        /// <summary>A finger lifted over a button clicks the topmost one; over a toggle, flips it.</summary>
+        void Update()
+        {
+            if (!Input.GetMouseButtonUp(0)) return;
+            Vector2 p = Input.mousePosition;
+            UI.Selectable hit = Engine.FindAll(typeof(UI.Selectable)).Cast<UI.Selectable>()
+                .LastOrDefault(s => s.enabled && s.interactable && (s is UI.Button || s is UI.Toggle) && s.transform is RectTransform r && r.Contains(p));
+            if (hit is UI.Button b) b.onClick.Invoke();
+            if (hit is UI.Toggle t) t.isOn = !t.isOn;
+        }
+
         /// <summary>Whether the pointer is over an active UI raycast target.</summary>
         public bool IsPointerOverGameObject(int pointerId = -1)
         {
