@@ -16,8 +16,9 @@ namespace GameHost
         {
             SceneManager.Register("Main", MainScene);
             SceneManager.Register(SceneName.Title.ToString(), TitleScene);
+            SceneManager.Register(SceneName.Game.ToString(), GameScene);
             // The scenes that later work fills: for now a camera and an event system.
-            foreach (SceneName name in new[] { SceneName.Game, SceneName.StageSelect, SceneName.Ranking, SceneName.TrainingSelect,
+            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.Ranking, SceneName.TrainingSelect,
                 SceneName.ChallengeSelect, SceneName.RacketSelect, SceneName.LevelSelect, SceneName.Training })
             {
                 SceneManager.Register(name.ToString(), Basics);

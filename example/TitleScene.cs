@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using static GameHost.Build;
 
@@ -116,14 +117,20 @@ namespace GameHost
         static RateDialogTitle RateDialog(Transform canvas)
         {
             var rate = Obj("RateDialogTitle", canvas, typeof(RateDialogTitle)).GetComponent<RateDialogTitle>();
-            GameObject dialog = Hidden(UI("RateDialog", rate.transform, 0, 0, 800, 600, typeof(Image)));
-            Label("Text", dialog.transform, "Enjoying the game? Rate it!", 0, 150);
-            Button("RateButton", dialog.transform, -250, -200, "Rate", rate.RateButton);
-            Button("LaterButton", dialog.transform, 0, -200, "Later", rate.LaterButton);
-            Button("NeverButton", dialog.transform, 250, -200, "Never", rate.NeverButton);
-            Set(rate, "rateDialog", dialog);
+            Set(rate, "rateDialog", RatePrompt("RateDialog", rate.transform, rate.RateButton, rate.LaterButton, rate.NeverButton));
             Set(rate, "storeUrl", "market://details");
             return rate;
+        }
+
+        /// <summary>A rate prompt, hidden, with its three answers.</summary>
+        static GameObject RatePrompt(string name, Transform parent, UnityAction rate, UnityAction later, UnityAction never)
+        {
+            GameObject dialog = Hidden(UI(name, parent, 0, 0, 800, 600, typeof(Image)));
+            Label("Text", dialog.transform, "Enjoying the game? Rate it!", 0, 150);
+            Button("RateButton", dialog.transform, -250, -200, "Rate", rate);
+            Button("LaterButton", dialog.transform, 0, -200, "Later", later);
+            Button("NeverButton", dialog.transform, 250, -200, "Never", never);
+            return dialog;
         }
 
         /// <summary>The login bonus: the day's gift and the seven-day calendar, built from one day cell.</summary>

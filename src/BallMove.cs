@@ -472,18 +472,13 @@ public class BallMove : MonoBehaviour
             {
                 // A valid bounce on the far side re-arms hitting and spin and places the bound
                 // mark at the table height.
-                netTouch = false;
                 noHit = false;
                 noRotate = false;
                 boundMark.transform.position = new Vector3(this.transform.position.x, 0.78f, this.transform.position.z);
                 boundMark.gameObject.SetActive(true);
-                //サーブは打った順番で行う処理にする
-                if (!GameControllerBase.Training)
-                {
-                    gameController.pointIsPlayer = !gameController.pointIsPlayer;
-                }
                 // Only the first valid bounce after the serve checks for a let. A net touch then
-                // replays the point, since RallyEnd is called with true.
+                // replays the point, since RallyEnd is called with true; the point's side is
+                // turned over only for a bounce that stands.
                 if (!serveEnd)
                 {
                     if (netTouch && !rallyEnd)
@@ -508,6 +503,12 @@ public class BallMove : MonoBehaviour
                     {
                         serveEnd = true;
                     }
+                }
+                netTouch = false;
+                //サーブは打った順番で行う処理にする
+                if (!GameControllerBase.Training)
+                {
+                    gameController.pointIsPlayer = !gameController.pointIsPlayer;
                 }
             }
             // bounce starts the 0.3 second two-bounce timer and blocks repeat handling of the same
@@ -610,6 +611,7 @@ public class BallMove : MonoBehaviour
 
         netOver = false;
         netTouch = false;
+        serveEnd = false;
         play = false;
         hitIsPlayer = false;
         serveThrow = false;

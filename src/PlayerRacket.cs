@@ -658,7 +658,7 @@ public class PlayerRacket : RacketBase {
                 // and where both sides are.
                 resultPower = ai.AIThink(ball.rallyCount, nonSmashCount, moveSpeed,
                                          aiHitPower,
-                                         ball.transform.position, enemy.transform.position,
+                                         ball.transform.position, OpponentPosition,
                                          ball.transform.position, out aiStyle);   //AIの打ち方を設定
                 float hit = (defaltZPosition + ball.transform.position.z + (ball.transform.position.y - defalsYPosition)) / smashMathf;     //当たり判定が髙い時ほどパワーをラケットのパワーＺをすくなくして落とす
                 ball.downForce = hit;                                                                                           //回転を下向きにする
@@ -680,6 +680,13 @@ public class PlayerRacket : RacketBase {
             }
             nonSmashCount++;
         }
+    }
+
+    /// <summary>
+    /// Where the other side's racket is, for the AI's choice of shot.
+    /// </summary>
+    protected virtual Vector3 OpponentPosition {
+        get { return enemy.transform.position; }
     }
 
     //AIのカーブの判定

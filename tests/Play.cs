@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -16,6 +19,7 @@ namespace GameTests
     public class Play
     {
         static bool registered;
+        static Dictionary<FieldInfo, object> statics;
         readonly StringWriter output = new StringWriter();
         readonly Host host;
 
@@ -36,8 +40,26 @@ namespace GameTests
         public void Restart()
         {
             Engine.Quit();
+            FreshStatics();
             host.Start();
             Run("wait 0.1");
+        }
+
+        /// <summary>The game's static fields as a new process has them.</summary>
+        static void FreshStatics()
+        {
+            var fields = typeof(SaveData).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly);
+            if (statics == null) statics = fields.ToDictionary(f => f, f => f.GetValue(null));
+            foreach (var field in statics) field.Key.SetValue(null, field.Value);
+        }
+
+        /// <summary>Runs frames until the condition holds, for at most the seconds given; whether it held.</summary>
+        public static bool Until(Func<bool> condition, float seconds)
+        {
+            for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Frame();
+            return condition();
         }
 
         /// <summary>Runs the commands, one a line, and gives what they printed; the game must throw nothing.</summary>

@@ -236,7 +236,7 @@ namespace UnityEngine
             if (paused) PlayerPrefs.Save();
         }
 
-        /// <summary>The app quits: the saved data is written and every object goes, the DontDestroyOnLoad ones too.</summary>
+        /// <summary>The app quits: the saved data is written, every object goes (the DontDestroyOnLoad ones too), and so do the scene listeners.</summary>
         public static void Quit()
         {
             foreach (MonoBehaviour mb in Behaviours()) if (mb.onState) Send(mb, "OnApplicationQuit");
@@ -244,6 +244,8 @@ namespace UnityEngine
             foreach (GameObject g in Roots) DestroyNow(g);
             coroutines.Clear();
             destroys.Clear();
+            SceneManager.Close();
+            Time.timeScale = 1f;
         }
 
         /// <summary>Runs frames of 1/60 s for the given seconds of real time.</summary>

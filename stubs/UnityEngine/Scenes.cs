@@ -69,6 +69,16 @@ namespace UnityEngine.SceneManagement
             return go.sceneHandle == active.handle ? active : default;
         }
 
+        /// <summary>The process ends: no scene, no listeners.</summary>
+        internal static void Close()
+        {
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            activeSceneChanged = null;
+            active = default;
+            pending = null;
+        }
+
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 
         /// <summary>Loads at the start of the next frame, as Unity does between frames.</summary>

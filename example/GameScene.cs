@@ -1,0 +1,336 @@
+using UnityEngine;
+using UnityEngine.UI;
+using static GameHost.Build;
+
+namespace GameHost
+{
+    public static partial class Scenes
+    {
+        /// <summary>The layer of the plane that the player's touch moves the racket on.</summary>
+        public const int TouchLayer = 8;
+
+        /// <summary>
+        /// A match: the table (top at y 0.76, 1.525 by 2.74), the net across z 0, the ball, both
+        /// rackets, the cameras, the score board, the judge, the result and other dialogs, and the
+        /// debug panel.
+        /// </summary>
+        static void GameScene()
+        {
+            Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
+            Obj("Stage", null, typeof(MeshRenderer));
+            GameObject table = Obj("Table", null, typeof(BoxCollider), typeof(MeshRenderer));
+            table.tag = "Table";
+            table.transform.position = new Vector3(0, 0.735f, 0);
+            table.GetComponent<BoxCollider>().size = new Vector3(1.525f, 0.05f, 2.74f);
+            table.GetComponent<BoxCollider>().bounciness = 0.9f;
+            GameObject net = Obj("Net", null, typeof(BoxCollider), typeof(MeshRenderer));
+            net.tag = "Net";
+            net.transform.position = new Vector3(0, 0.83625f, 0);
+            net.GetComponent<BoxCollider>().size = new Vector3(1.83f, 0.1525f, 0.01f);
+            net.GetComponent<BoxCollider>().bounciness = 0.1f;
+            GameObject plane = Obj("TouchPlane", null, typeof(BoxCollider));
+            plane.layer = TouchLayer;
+            plane.transform.position = new Vector3(0, 0.94f, -1f);
+            plane.GetComponent<BoxCollider>().size = new Vector3(10f, 0.02f, 10f);
+            plane.GetComponent<BoxCollider>().isTrigger = true;
+
+            // The camera rests at its anchor; CameraMove moves it from there and back.
+            GameObject anchor = Obj("CameraPosHeight");
+            anchor.transform.position = new Vector3(0, 1.55f, -3.1f);
+            anchor.transform.rotation = Quaternion.Euler(20f, 0, 0);
+            GameObject wide = Obj("CameraPosWide");
+            wide.transform.position = new Vector3(0, 1.9f, -3.4f);
+            wide.transform.rotation = Quaternion.Euler(25f, 0, 0);
+            GameObject cam = Obj("Main Camera", anchor.transform, typeof(Camera), typeof(CameraMove));
+            cam.tag = "MainCamera";
+            var cameraMove = cam.GetComponent<CameraMove>();
+            cameraMove.moveCurve = AnimationCurve.Linear(0, 0, 1, 1);
+            cameraMove.zMoveMath = 10f;
+
+            GameObject canvas = Canvas();
+            var game = Obj("GameController", null, typeof(PlayGameController)).GetComponent<PlayGameController>();
+            var points = Obj("PointManager", null, typeof(PointManager)).GetComponent<PointManager>();
+            game.pointManager = points;
+            Set(game, "mainCamera", cameraMove);
+            Set(game, "mainCameraPosHeight", anchor.transform);
+            Set(game, "mainCameraPosWide", wide.transform);
+            Set(game, "screenRotateCheck", true);
+            Set(game, "stage", GameObject.Find("Stage").transform);
+
+            // The ball, its spinning model, its shadow and the mark where it bounced.
+            GameObject ballObj = Obj("Ball", null, typeof(SphereCollider), typeof(Rigidbody), typeof(TrailRenderer), typeof(BallMove));
+            ballObj.tag = "Ball";
+            ballObj.GetComponent<SphereCollider>().radius = 0.02f;
+            ballObj.GetComponent<SphereCollider>().bounciness = 0.9f;
+            ballObj.GetComponent<Rigidbody>().mass = 0.0027f;
+            ballObj.GetComponent<Rigidbody>().useGravity = false;
+            var ball = ballObj.GetComponent<BallMove>();
+            GameObject model = Obj("BallModel", ballObj.transform, typeof(Rigidbody), typeof(MeshRenderer));
+            model.GetComponent<Rigidbody>().useGravity = false;
+            Set(ball, "bollModel", model.GetComponent<Rigidbody>());
+            Set(ball, "gameController", game);
+            Set(ball, "normalTrail", new Gradient());
+            Set(ball, "cutTrail", new Gradient());
+            var bound = Hidden(Obj("BoundMark", null, typeof(SpriteRenderer), typeof(BoundMark))).GetComponent<BoundMark>();
+            Set(ball, "boundMark", bound);
+            var shadow = Obj("BallShadow", null, typeof(SpriteRenderer), typeof(BallShadow)).GetComponent<BallShadow>();
+            shadow.transform.position = new Vector3(0, 0.761f, 0);
+            Set(shadow, "ball", ball);
+            Set(game, "ball", ball);
+            Set(cameraMove, "ballMove", ball);
+
+            RacketPlay player = PlayerRacket(ball, game, cameraMove, bound);
+            EnemyRacket enemy = EnemyRacket(ball, game, cameraMove, player);
+            Set(player, "enemy", enemy);
+            Set(ball, "player", player);
+            Set(ball, "enemy", enemy);
+            Set(game, "player", player);
+            Set(game, "enemy", enemy);
+
+            GameUI(canvas.transform, game, points, ball, player, enemy);
+        }
+
+        /// <summary>A racket on one side (-1 the player's, +1 the CPU's): its hit box, the ball it plays, its AI powers and serve position.</summary>
+        static T Racket<T>(string name, float side, BallMove ball, PlayGameController game) where T : PlayerRacket
+        {
+            GameObject go = Obj(name, null, typeof(BoxCollider), typeof(EnemyAI), typeof(T));
+            var racket = go.GetComponent<T>();
+            racket.startRacketPosition = new Vector3(0, 0.95f, 1.7f * side);
+            racket.defaultRacketPosition = new Vector3(0, 0.95f, 1.5f * side);
+            go.transform.position = racket.startRacketPosition;
+            go.GetComponent<BoxCollider>().isTrigger = true;
+            go.GetComponent<BoxCollider>().size = new Vector3(0.4f, 0.5f, 0.3f);
+            Set(racket, "RacketModel", Obj("RacketModel", go.transform));
+            Set(racket, "colldeCenterObject", Obj("CollideCenter", go.transform));
+            Set(racket, "collidePosition", new Vector3(0.4f, 0.5f, 0.3f));
+            Set(racket, "ball", ball);
+            Set(racket, "gameController", game);
+            Set(racket, "aiServePower", new Vector3(0, -2.0f, -3.0f * side));
+            Set(racket, "aiHitPower", new Vector3(0, 2.6f, -4.2f * side));
+            Set(ball, side < 0 ? "playerServePosition" : "enemyServePosition", Obj("ServePosition", go.transform));
+            return racket;
+        }
+
+        /// <summary>The player's racket: it follows the touch on the touch plane; its swing's powers.</summary>
+        static RacketPlay PlayerRacket(BallMove ball, PlayGameController game, CameraMove cameraMove, BoundMark bound)
+        {
+            var racket = Racket<RacketPlay>("PlayerRacket", -1, ball, game);
+            Set(racket, "isPlayer", true);
+            Set(racket, "mainCamea", cameraMove);
+            Set(racket, "boundMark", bound);
+            Set(racket, "layerMask", (LayerMask)(1 << TouchLayer));
+            Set(racket, "servePower", new Vector3(0, -2.5f, 2.8f));
+            Set(racket, "hitPower", new Vector3(0, 2.2f, 3.5f));
+            Set(racket, "normalHitPower", new Vector3(0, 5.5f, 4.2f));
+            // The auto play's opponent table: the top player.
+            racket.aiNumber = 99;
+            return racket;
+        }
+
+        /// <summary>The CPU's racket on the far side.</summary>
+        static EnemyRacket EnemyRacket(BallMove ball, PlayGameController game, CameraMove cameraMove, PlayerRacket player)
+        {
+            var racket = Racket<EnemyRacket>("EnemyRacket", 1, ball, game);
+            Set(racket, "player", player);
+            Set(racket, "mainCamera", cameraMove);
+            return racket;
+        }
+
+        /// <summary>The match's UI: status panels, score board, judge, result dialogs, pause, continue, shop, rate, ads, debug.</summary>
+        static void GameUI(Transform canvas, PlayGameController game, PointManager points, BallMove ball, RacketPlay player, EnemyRacket enemy)
+        {
+            Set(game, "enemyStatusCheck", StatusPanel("EnemyStatus", canvas));
+            Set(game, "cpuBattleStatusCheck", StatusPanel("CPUBattleStatus", canvas));
+            Set(game, "stageContentsCheck", Hidden(UI("StageContents", canvas, 0, 0, 800, 600, typeof(StageContensCheck))).GetComponent<StageContensCheck>());
+            Set(game, "gimmickManager", Hidden(Obj("GimmickManager", null, typeof(GimickManager))).GetComponent<GimickManager>());
+
+            // The score board: sets, points, and the server's marks.
+            GameObject board = UI("ScoreBoard", canvas, 0, 850, 600, 150, typeof(ScoreBoard));
+            Set(points, "playerSetCount", Label("PlayerSetCount", board.transform, "", -250, 0));
+            Set(points, "playerScoreText", Label("PlayerScore", board.transform, "", -100, 0));
+            Set(points, "enemyScoreText", Label("EnemyScore", board.transform, "", 100, 0));
+            Set(points, "enemySetCount", Label("EnemySetCount", board.transform, "", 250, 0));
+            var scoreBoard = board.GetComponent<ScoreBoard>();
+            Set(scoreBoard, "playerServeLine", Hidden(UI("PlayerServe", board.transform, -100, -50, 100, 10, typeof(Image))));
+            Set(scoreBoard, "enemyServeLine", Hidden(UI("EnemyServe", board.transform, 100, -50, 100, 10, typeof(Image))));
+            Set(scoreBoard, "playerServeCounts", new[] { Hidden(UI("PlayerServe1", board.transform, -130, -70, 20, 20, typeof(Image))), Hidden(UI("PlayerServe2", board.transform, -70, -70, 20, 20, typeof(Image))) });
+            Set(scoreBoard, "enemyServeCounts", new[] { Hidden(UI("EnemyServe1", board.transform, 70, -70, 20, 20, typeof(Image))), Hidden(UI("EnemyServe2", board.transform, 130, -70, 20, 20, typeof(Image))) });
+            Set(game, "scoreBoard", scoreBoard);
+            Set(game, "playerServeUI", Hidden(Label("PlayerServeUI", canvas, "Your serve", 0, 300).gameObject));
+            Set(game, "enemyServeUI", Hidden(Label("EnemyServeUI", canvas, "Opponent's serve", 0, 300).gameObject));
+            Set(game, "stageTutorialDialog", Hidden(UI("StageTutorialDialog", canvas, 0, 0, 800, 600, typeof(Image))));
+
+            var judge = Hidden(UI("Judge", canvas, 0, 200, 600, 200, typeof(Judge))).GetComponent<Judge>();
+            foreach (string call in new[] { "outUI", "netUI", "twoBoundsUI", "letUI", "deuse" })
+            {
+                Set(judge, call, Hidden(Label(call.Replace("UI", ""), judge.transform, call.Replace("UI", "").ToUpper()).gameObject));
+            }
+            Set(ball, "judge", judge);
+            Set(points, "judge", judge);
+            Set(points, "gameController", game);
+            Set(points, "setCount", 3);
+
+            var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game);
+            Set(worldTour, "enemyAi", enemy.GetComponent<EnemyAI>());
+            Set(points, "resultUIDialog", worldTour);
+            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game));
+            Set(points, "levelSetResultUiDialog", ResultDialog<CPUBattleResult>("CPUBattleResult", canvas, game));
+
+            // The buttons of a world-tour match; the stage and CPU-battle ones are for those modes.
+            Button pause = Button("PauseButton", canvas, 450, 880, "||", game.PauseButton);
+            Set(game, "gameButtons", new[] { pause.gameObject });
+            Set(game, "challengeButtons", new GameObject[0]);
+            Set(game, "cpuBattleButtons", new GameObject[0]);
+            GameObject pauseDialog = Hidden(UI("PauseDialog", canvas, 0, 0, 800, 800, typeof(Image)));
+            Button("ResumeButton", pauseDialog.transform, 0, 250, "Resume", game.PauseButton);
+            Button("RetryButton", pauseDialog.transform, 0, 100, "Retry", game.SceneReset);
+            Button("RankingButton", pauseDialog.transform, 0, -50, "Ranking", game.PauseRankingButton);
+            Button("TitleButton", pauseDialog.transform, 0, -200, "Title", game.TitleButton);
+            Set(game, "PauseDialog", pauseDialog);
+
+            GameObject continueDialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));
+            Set(points, "needCoinText", Label("NeedCoin", continueDialog.transform, "", 0, 100));
+            Button("ContinueButton", continueDialog.transform, -200, -200, "Continue", points.Continue);
+            Button("CancelButton", continueDialog.transform, 200, -200, "No", points.ContinueCancel);
+            Set(points, "continueDialog", continueDialog);
+            GameObject coinShop = Hidden(UI("CoinShop", canvas, 0, 0, 800, 600, typeof(Image)));
+            Switch("CloseButton", coinShop.transform, 0, -200, "Close", coinShop, false);
+            Set(points, "coinShop", coinShop);
+            GameObject lifeShop = Hidden(UI("LifeShopDialog", canvas, 0, 0, 800, 600, typeof(Image)));
+            Switch("CloseButton", lifeShop.transform, 0, -200, "Close", lifeShop, false);
+            Set(game, "lifeShopDialog", lifeShop);
+
+            // The rate prompts: the first as on the title, the second after a win.
+            Set(game, "rateDialog", RateDialog(canvas).transform.GetChild(0).gameObject);
+            var second = Obj("SecondRateDialog", canvas, typeof(SecondRateDialog)).GetComponent<SecondRateDialog>();
+            Set(second, "rateDialog", RatePrompt("SecondRate", second.transform, second.RateButton, second.LaterButton, second.NeverButton));
+            Set(second, "storeUrl", "market://details");
+            Set(game, "secondRateDialog", second);
+
+            Set(game, "adInterstitialStage", Obj("AdInterstitialStage", null, typeof(AdInterstitial)).GetComponent<AdInterstitial>());
+            Set(game, "adInterstitialWorldTour", Obj("AdInterstitialWorldTour", null, typeof(AdInterstitial)).GetComponent<AdInterstitial>());
+
+            DebugPanel(canvas, game, points, ball, player, enemy);
+        }
+
+        static EnemyStatusCheck StatusPanel(string name, Transform canvas)
+        {
+            var status = Hidden(UI(name, canvas, 0, 0, 800, 600, typeof(Image), typeof(EnemyStatusCheck))).GetComponent<EnemyStatusCheck>();
+            Set(status, "title", Label("Title", status.transform, "World Tour", 0, 200));
+            Set(status, "nameText", Label("Name", status.transform, "", 100, 100));
+            Set(status, "rankTitle", Label("RankTitle", status.transform, "Rank", -150, 0));
+            Set(status, "rankText", Label("Rank", status.transform, "", 100, 0));
+            Set(status, "levelText", Label("Level", status.transform, "", 100, -100));
+            return status;
+        }
+
+        /// <summary>A result dialog: the win and lose panels, three set rows each, the opponent's label and the buttons.</summary>
+        static T ResultDialog<T>(string name, Transform canvas, PlayGameController game) where T : Result
+        {
+            var result = Hidden(UI(name, canvas, 0, 0, 900, 1200, typeof(T))).GetComponent<T>();
+            foreach (string side in new[] { "win", "los" })
+            {
+                GameObject panel = Hidden(UI(side == "win" ? "WinUI" : "LoseUI", result.transform, 0, 0, 900, 1200, typeof(Image)));
+                Label("Title", panel.transform, side == "win" ? "WIN" : "LOSE", 0, 500);
+                Set(result, side + "Enemylabel", Label("Enemy", panel.transform, "", 0, 400));
+                var backPlayer = new Image[3];
+                var backEnemy = new Image[3];
+                var scorePlayer = new Text[3];
+                var scoreEnemy = new Text[3];
+                var covers = new GameObject[2];
+                for (int i = 0; i < 3; i++)
+                {
+                    GameObject row = UI("Set" + (i + 1), panel.transform, 0, 250 - 100 * i, 600, 80);
+                    backPlayer[i] = UI("PlayerWon", row.transform, -150, 0, 100, 80, typeof(Image)).GetComponent<Image>();
+                    scorePlayer[i] = Label("PlayerScore", row.transform, "", -150, 0);
+                    backEnemy[i] = UI("EnemyWon", row.transform, 150, 0, 100, 80, typeof(Image)).GetComponent<Image>();
+                    scoreEnemy[i] = Label("EnemyScore", row.transform, "", 150, 0);
+                }
+                for (int i = 0; i < 2; i++)
+                {
+                    covers[i] = Hidden(UI("Cover" + (3 - i), panel.transform, 0, 50 - 100 * i, 600, 80, typeof(Image)));
+                }
+                Set(result, side + "ScoreBackList_Player", backPlayer);
+                Set(result, side + "ScoreBackList_Enemy", backEnemy);
+                Set(result, side + "ScoreList_Player", scorePlayer);
+                Set(result, side + "ScoreList_Enemy", scoreEnemy);
+                Set(result, side + "Scors", covers);
+                Set(result, side == "win" ? "winUI" : "loseUI", panel);
+                if (side == "win")
+                {
+                    Set(result, "winNextLevelButton", Button("NextLevelButton", panel.transform, 0, -150, "Next", game.NextLevelButton).gameObject);
+                }
+                Button("RetryButton", panel.transform, 0, -270, "Retry", game.SceneReset);
+                Button("RankingButton", panel.transform, 0, -390, "Ranking", game.RankingButton);
+                Button("TitleButton", panel.transform, 0, -510, "Title", game.TitleButton);
+            }
+            return result;
+        }
+
+        /// <summary>The debug panel, shown while debug is on.</summary>
+        static void DebugPanel(Transform canvas, PlayGameController game, PointManager points, BallMove ball, RacketPlay player, EnemyRacket enemy)
+        {
+            GameObject buttons = Hidden(UI("DebugButtons", canvas, -400, 0, 200, 600));
+            Set(game, "activeChengeParent", buttons);
+            Button("DebugUIButton", buttons.transform, 0, 250, "Debug", game.DebugUIActiveChenge);
+            Button("SubCameraButton", buttons.transform, 0, 150, "SubCam", game.SubCameraActiveChenge);
+
+            GameObject panel = UI("DebugUI", canvas, 0, -400, 1000, 800, typeof(Image));
+            Set(game, "debugUIParent", panel);
+            Button("WinButton", panel.transform, -350, 350, "Win", points.Win);
+            Button("LoseButton", panel.transform, -350, 250, "Lose", points.Lose);
+            InputField setCount = UI("SetCountInput", panel.transform, -350, 150, 200, 80, typeof(InputField)).GetComponent<InputField>();
+            setCount.onEndEdit.AddListener(v => points.SetCountChenge());
+            Set(points, "setCountInputField", setCount);
+
+            Toggle curve = Toggle("CurveToggle", panel.transform, -100, 350, game.CurveChenge);
+            Set(game, "curveToggle", curve);
+            Set(player, "isCurveToggle", curve);
+            Set(enemy, "isCurveToggle", curve);
+            Set(game, "lobToggle", Toggle("LobToggle", panel.transform, -100, 250, game.LobOrDrop));
+            Set(game, "cameraAngleToggle", Toggle("CameraAngleToggle", panel.transform, -100, 150, game.CameraAngleMove));
+            Set(game, "cameraPosToggle", Toggle("CameraPosToggle", panel.transform, -100, 50, game.CameraPosMove));
+            Button("SubCameraChengeButton", panel.transform, -100, -50, "Cam", game.SubCameraChenge);
+            Set(player, "playerAIToggle", Toggle("PlayerAIToggle", panel.transform, 150, 350, player.PlayerAIChenge));
+
+            Dropdown ai = UI("AINumberDropdown", panel.transform, 150, 250, 300, 80, typeof(Dropdown)).GetComponent<Dropdown>();
+            ai.captionText = Label("Caption", ai.transform, "");
+            ai.onValueChanged.AddListener(v => player.AIChenge(ai));
+            Set(player, "aiNumberDropdown", ai);
+            Set(player, "aiStyleText", Label("AIStyle", panel.transform, "", 150, 170));
+
+            string[] inputs = { "maxStaminaInputField", "staminaInputField", "powerInputField", "spinInputField" };
+            UnityEngine.Events.UnityAction[] changes = { player.MaxStaminaChenge, player.StaminaChenge, player.PowerRankChenge, player.SpinRankChenge };
+            for (int i = 0; i < inputs.Length; i++)
+            {
+                InputField field = UI(inputs[i].Replace("InputField", "Input"), panel.transform, 400, 350 - 100 * i, 200, 80, typeof(InputField)).GetComponent<InputField>();
+                UnityEngine.Events.UnityAction change = changes[i];
+                field.onEndEdit.AddListener(v => change());
+                Set(player, inputs[i], field);
+            }
+            Set(player, "staminaDownToggle", Toggle("StaminaDownToggle", panel.transform, 400, -50, player.StaminaDownChenge));
+
+            GameObject subCameras = Hidden(Obj("SubCameras"));
+            Set(game, "subCameraParent", subCameras);
+            GameObject top = Obj("SubCamera1", subCameras.transform, typeof(Camera));
+            top.transform.position = new Vector3(0, 4f, 0);
+            top.transform.rotation = Quaternion.Euler(90f, 0, 0);
+            GameObject side = Obj("SubCamera2", subCameras.transform, typeof(Camera));
+            side.transform.position = new Vector3(3f, 1.2f, 0);
+            side.transform.rotation = Quaternion.Euler(0, -90f, 0);
+            Set(game, "subcamera1", top);
+            Set(game, "subcamera2", side);
+            Set(ball, "speedText", Label("Speed", panel.transform, "", 400, -150));
+        }
+
+        /// <summary>A toggle wired to what its change calls, as a toggle's On Click would.</summary>
+        static Toggle Toggle(string name, Transform parent, float x, float y, UnityEngine.Events.UnityAction onClick)
+        {
+            Toggle t = UI(name, parent, x, y, 200, 80, typeof(Image), typeof(Toggle)).GetComponent<Toggle>();
+            Label("Label", t.transform, name.Replace("Toggle", ""));
+            Button b = t.gameObject.AddComponent<Button>();
+            b.onClick.AddListener(onClick);
+            return t;
+        }
+    }
+}
