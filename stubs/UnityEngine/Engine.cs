@@ -17,14 +17,12 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; internal set; }
     }
 
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float seconds;
@@ -374,14 +372,12 @@ namespace UnityEngine
                     objects.Remove(g);
                 }
                 go.transform.parentTransform?.children.Remove(go.transform);
-                Physics.Changed();
             }
             else if (obj is Transform t) DestroyNow(t.go);
             else if (obj is Component c)
             {
                 Remove(c);
                 c.go.components.Remove(c);
-                Physics.Changed();
             }
             else obj.destroyed = true;
         }
@@ -452,7 +448,6 @@ namespace UnityEngine
                         foreach (FieldInfo f in Fields(from.GetType())) f.SetValue(pair.Value, CopyValue(f.GetValue(from), map));
                 }
             }, () => new[] { root });
-            Physics.Changed();
             return map[original];
         }
 

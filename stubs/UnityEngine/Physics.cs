@@ -69,21 +69,16 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        static List<Collider> colliders;
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-
-        internal static void Changed() { colliders = null; }
 
         static List<Collider> Live()
         {
-            if (colliders == null) colliders = Engine.FindAll(typeof(Collider)).Cast<Collider>().ToList();
-            return colliders.Where(c => !c.destroyed && c.enabled && c.go.activeInHierarchy).ToList();
+            return Engine.FindAll(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
         }
 
         /// <summary>One fixed step: moves the bodies in substeps small enough not to pass through thin boxes, then sends the contact messages.</summary>
         internal static void Step(float dt)
         {
-            colliders = null;
             List<Collider> live = Live();
             var now = new HashSet<(Collider, Collider)>();
             var bodies = live.Select(c => c.attachedRigidbody).Where(r => r != null && !r.isKinematic).Distinct().ToList();

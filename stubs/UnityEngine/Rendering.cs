@@ -62,7 +62,6 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
-    public class Texture2D : Texture { }
 
     public enum RenderTextureFormat { ARGB32, Default, DefaultHDR }
 
@@ -109,8 +108,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-        public bool mute;
         public bool isPlaying { get; private set; }
         /// <summary>The clips played once through PlayOneShot, the last last.</summary>
         public readonly List<string> shots = new List<string>();
@@ -155,7 +152,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
@@ -195,8 +191,6 @@ namespace UnityEngine
             }
         }
 
-        public static int targetFrameRate = -1;
-        public static bool isPlaying { get { return true; } }
         public static void OpenURL(string url) { Debug.Log("Open URL: " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); }
     }
@@ -216,7 +210,6 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : stream.Next(min, max); }
         /// <summary>Both bounds are in.</summary>
         public static float Range(float min, float max) { return min + (float)stream.NextDouble() * (max - min); }
-        public static float value { get { return (float)stream.NextDouble(); } }
     }
 
     public static class JsonUtility
@@ -247,8 +240,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ImageEffectAllowedInSceneView : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

@@ -26,12 +26,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
         public string path { get { return name == null ? "" : "Assets/Scenes/" + name + ".unity"; } }
         public bool IsValid() { return handle != 0; }
-        public bool isLoaded { get { return handle != 0 && handle == SceneManager.activeHandle; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            int h = handle;
-            return Engine.Roots.Where(g => g.sceneHandle == h && !g.persistent).ToArray();
-        }
         public override string ToString() { return name; }
     }
 

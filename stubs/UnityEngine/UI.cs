@@ -241,8 +241,6 @@ namespace UnityEngine.UI
         {
             if (captionText != null && current < optionList.Count) captionText.text = optionList[current].text;
         }
-        public void ClearOptions() { optionList.Clear(); }
-        public void AddOptions(List<string> texts) { optionList.AddRange(texts.Select(t => new OptionData(t))); }
     }
 
     /// <summary>Stacks the active children from its top edge down (vertical) or from its left edge (horizontal).</summary>
