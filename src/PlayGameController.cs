@@ -930,7 +930,7 @@ public class PlayGameController : GameControllerBase {
             return true;
         }
         // レート１が終わっていて、レート２が終わってなければ、2回目のレート判定処理
-        if (SaveData.FirstAppRateFlg == 0) {
+        if (SaveData.AppRateFlg == 1 && SaveData.FirstAppRateFlg == 0) {
             return secondRateDialog.Initialize(result);
         }
         return false;

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// Scene changes: the screen fades out, the scene loads, and the screen fades in again.
@@ -23,11 +24,16 @@ public class SceneChange : MonoBehaviour, ISceneLoadEvent
     {
         if (instance == null)
         {
-            GameObject fade = new GameObject("SceneChange", typeof(RectTransform), typeof(CanvasGroup));
+            // A screen-sized panel over every canvas; it takes taps only while it blocks them.
+            GameObject fade = new GameObject("SceneChange", typeof(RectTransform), typeof(Canvas), typeof(CanvasGroup), typeof(Image));
             DontDestroyOnLoad(fade);
+            fade.GetComponent<Canvas>().sortingOrder = 100;
+            fade.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            ((RectTransform)fade.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             instance = fade.AddComponent<SceneChange>();
             instance.canvasGroup = fade.GetComponent<CanvasGroup>();
             instance.canvasGroup.alpha = 0;
+            instance.canvasGroup.blocksRaycasts = false;
         }
         if (instance.loading)
         {

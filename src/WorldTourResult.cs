@@ -26,13 +26,15 @@ public class WorldTourResult : Result
         base.ResultStart(winIsPlayer, setCount);
 
         string name = enemyAi.para.nameJPN;
+        string rank = enemyAi.para.rank;
         if (Language.NowLanguage != Language.LANGUAGE.Japanese)
         {
             name = enemyAi.para.nameENG;
+            rank = enemyAi.para.rankEng;
         }
         if (!PlayGameController.GimmickGame)
         {
-            label.text = enemyAi.para.rank + " " + name;
+            label.text = rank + " " + name;
         }
         else
         {

@@ -80,7 +80,7 @@ namespace GameTests
             Assert.Equal(2, servers.Count);
             Assert.True(endsChanged);
             play.Run("wait 1");
-            Assert.Equal("95位 Gustavus", TextOf("Enemy"));
+            Assert.Equal("95th Gustavus", TextOf("Enemy"));
             var record = JALNEDOR.Server.Records().Last(r => r["call"].GetString() == "InsertGameNormal");
             Assert.Equal(6, record["enemyId"].GetInt32());
             string sets = record["setPoint"].GetString();
@@ -200,6 +200,12 @@ namespace GameTests
             Assert.True(Play.Shown("RateDialog"));
             play.Run("call RateDialogTitle.RateButton");
             Assert.Equal(1, SaveData.AppRateFlg);
+
+            // The second prompt waits for an answer to the first.
+            play = Match(debug: true);
+            SaveData.SecondAppRateCount = ServerSave.RateDialogShowCount;
+            play.Run("call PointManager.Win");
+            Assert.False(Play.Shown("SecondRate"));
 
             play = Match(debug: true);
             SaveData.AppRateFlg = 1;

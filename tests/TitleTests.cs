@@ -43,8 +43,10 @@ namespace GameTests
             foreach (var (button, scene) in buttons)
             {
                 play.Restart();
-                play.Run("call TitleManager." + button, "wait 0.2");
+                // The fade takes the taps: the settings button under it does not open.
+                play.Run("call TitleManager." + button, "wait 0.2", "tap 90 60");
                 Assert.Equal("Title", SceneManager.GetActiveScene().name);
+                Assert.False(Play.Shown("SettingDialog"));
                 play.Run("wait 1");
                 Assert.Equal(scene.ToString(), SceneManager.GetActiveScene().name);
             }
@@ -91,8 +93,13 @@ namespace GameTests
         {
             var play = new Play();
             play.Run("call TitleManager.TutorialSkip");
+            SaveData.AppRateCount = ServerSave.RateDialogShowCount;
             play.Restart();
             Assert.True(Play.Shown("LoginBonusDialog"));
+            // The dialog covers the rate prompt opened under it: a tap on its Never reaches the dialog.
+            play.Run("wait 0.5", "tap 790 760");
+            Assert.True(Play.Shown("RateDialog"));
+            Assert.Equal(0, SaveData.AppRateFlg);
             Assert.Equal(5, SaveData.CoinCount);
             Assert.Equal("+5", TextOf("CoinGetNumText"));
             Assert.Equal(7, GameObject.Find("Calendar").transform.childCount - 1);

@@ -52,29 +52,60 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
 
-        /// <summary>A finger lifted over a button clicks the topmost one; over a toggle, flips it.</summary>
+        /// <summary>A finger lifted over a raycast target clicks the button (or flips the toggle) that holds it, itself or a parent.</summary>
         void Update()
         {
             if (!Input.GetMouseButtonUp(0)) return;
-            Vector2 p = Input.mousePosition;
-            UI.Selectable hit = Engine.FindAll(typeof(UI.Selectable)).Cast<UI.Selectable>()
-                .LastOrDefault(s => s.enabled && s.interactable && (s is UI.Button || s is UI.Toggle) && s.transform is RectTransform r && r.Contains(p));
-            if (hit is UI.Button b) b.onClick.Invoke();
-            if (hit is UI.Toggle t) t.isOn = !t.isOn;
+            UI.Graphic top = Raycast(Input.mousePosition);
+            for (Transform t = top == null ? null : top.transform; t != null; t = t.parent)
+            {
+                var handlers = t.GetComponents<UI.Selectable>().Where(s => s is UI.Button || s is UI.Toggle).ToList();
+                if (handlers.Count == 0) continue;
+                foreach (UI.Selectable s in handlers.Where(s => s.enabled && s.interactable))
+                {
+                    if (s is UI.Button b) b.onClick.Invoke();
+                    if (s is UI.Toggle toggle) toggle.isOn = !toggle.isOn;
+                }
+                return;
+            }
         }
 
         /// <summary>Whether the pointer is over an active UI raycast target.</summary>
         public bool IsPointerOverGameObject(int pointerId = -1)
         {
-            Vector2 p = Input.mousePosition;
-            return Engine.FindAll(typeof(UI.Graphic)).Cast<UI.Graphic>()
-                .Any(g => g.enabled && g.raycastTarget && g.transform is RectTransform r && r.Contains(p));
+            return Raycast(Input.mousePosition) != null;
+        }
+
+        /// <summary>
+        /// The topmost raycast target under the point: canvases by their sorting order, then a later
+        /// sibling over an earlier one and a child over its parent; a CanvasGroup that does not block
+        /// raycasts lets them through its children.
+        /// </summary>
+        static UI.Graphic Raycast(Vector2 p)
+        {
+            UI.Graphic top = null;
+            foreach (GameObject root in Engine.Roots.OrderBy(r => r.GetComponent<Canvas>()?.sortingOrder ?? 0)) Raycast(root.transform, p, ref top);
+            return top;
+        }
+
+        static void Raycast(Transform t, Vector2 p, ref UI.Graphic top)
+        {
+            CanvasGroup group = t.GetComponent<CanvasGroup>();
+            if (!t.gameObject.activeInHierarchy || (group != null && group.enabled && !group.blocksRaycasts)) return;
+            UI.Graphic g = t.GetComponent<UI.Graphic>();
+            if (g != null && g.enabled && g.raycastTarget && t is RectTransform r && r.Contains(p)) top = g;
+            foreach (Transform child in t) Raycast(child, p, ref top);
         }
     }
 }
 
 namespace UnityEngine
 {
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+    }
+
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
