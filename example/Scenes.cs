@@ -17,9 +17,13 @@ namespace GameHost
             SceneManager.Register("Main", MainScene);
             SceneManager.Register(SceneName.Title.ToString(), TitleScene);
             SceneManager.Register(SceneName.Game.ToString(), GameScene);
+            SceneManager.Register(SceneName.Ranking.ToString(), RankingScene);
+            SceneManager.Register(SceneName.RacketSelect.ToString(), RacketSelectScene);
+            SceneManager.Register("TestRacketSelect", TestRacketSelectScene);
+            SceneManager.Register("PlaneCheck", PlaneCheckScene);
             // The scenes that later work fills: for now a camera and an event system.
-            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.Ranking, SceneName.TrainingSelect,
-                SceneName.ChallengeSelect, SceneName.RacketSelect, SceneName.LevelSelect, SceneName.Training })
+            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.TrainingSelect,
+                SceneName.ChallengeSelect, SceneName.LevelSelect, SceneName.Training })
             {
                 SceneManager.Register(name.ToString(), Basics);
             }

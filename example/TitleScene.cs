@@ -69,13 +69,13 @@ namespace GameHost
 
             // The debug panel and the button that shows it.
             GameObject debug = Hidden(UI("DebugUI", canvas.transform, 0, 0, 1000, 1000, typeof(Image)));
-            string[] debugButtons = { "CoinAdd", "PointAdd", "LifeAdd", "LifeNon", "CurrencyReset", "AllRacketOpen", "RankingTop", "RacketDelete", "AllReset", "StageOpen" };
+            string[] debugButtons = { "CoinAdd", "PointAdd", "LifeAdd", "LifeNon", "CurrencyReset", "AllRacketOpen", "RankingTop", "RacketDelete", "AllReset", "StageOpen", "GlobeMove", "PlaneCheckMove" };
             for (int i = 0; i < debugButtons.Length; i++)
             {
                 var method = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), title, debugButtons[i]);
                 Button(debugButtons[i] + "Button", debug.transform, i % 2 == 0 ? -200 : 200, 400 - 100 * (i / 2), debugButtons[i], method);
             }
-            Set(title, "stageOpenInput", UI("StageOpenInput", debug.transform, 0, -200, 300, 80, typeof(InputField)).GetComponent<InputField>());
+            Set(title, "stageOpenInput", UI("StageOpenInput", debug.transform, 0, -300, 300, 80, typeof(InputField)).GetComponent<InputField>());
             Set(title, "debugUI", debug);
             Set(title, "debugChengeUI", Hidden(Button("DebugChengeButton", canvas.transform, 450, -900, "Debug", title.DebugChenge).gameObject));
         }

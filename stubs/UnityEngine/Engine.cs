@@ -252,14 +252,19 @@ namespace UnityEngine
             for (int i = 0, n = Mathf.RoundToInt(seconds * 60f); i < n; i++) Frame();
         }
 
+        /// <summary>Starts what has not started, and then what those Starts made, before any Update.</summary>
         static void RunStarts()
         {
-            foreach (MonoBehaviour mb in Behaviours())
+            for (bool any = true; any;)
             {
-                if (mb.onState && !mb.started && !mb.destroyed)
+                any = false;
+                foreach (MonoBehaviour mb in Behaviours())
                 {
-                    mb.started = true;
-                    Send(mb, "Start");
+                    if (mb.onState && !mb.started && !mb.destroyed)
+                    {
+                        mb.started = any = true;
+                        Send(mb, "Start");
+                    }
                 }
             }
         }

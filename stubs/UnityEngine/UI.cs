@@ -13,14 +13,31 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
-    /// <summary>Runtime listeners only; Instantiate leaves them behind, as Unity does.</summary>
+    /// <summary>
+    /// Runtime listeners, which Instantiate leaves behind, as Unity does; and calls wired as the
+    /// inspector wires them (a method of an object), which a copy keeps, pointed into the copy.
+    /// </summary>
     [Serializable]
     public class UnityEvent
     {
+        [Serializable]
+        class PersistentCall
+        {
+            public Object target;
+            public string methodName;
+        }
+
         [NonSerialized] List<UnityAction> listeners;
+        List<PersistentCall> persistentCalls = new List<PersistentCall>();
         public void AddListener(UnityAction call) { (listeners ?? (listeners = new List<UnityAction>())).Add(call); }
+        public void AddPersistentListener(UnityAction call) { persistentCalls.Add(new PersistentCall { target = (Object)call.Target, methodName = call.Method.Name }); }
         public void RemoveAllListeners() { listeners?.Clear(); }
-        public void Invoke() { if (listeners != null) foreach (UnityAction a in listeners.ToList()) a(); }
+        public void Invoke()
+        {
+            foreach (PersistentCall p in persistentCalls.ToList())
+                p.target.GetType().GetMethod(p.methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, Type.EmptyTypes).Invoke(p.target, null);
+            if (listeners != null) foreach (UnityAction a in listeners.ToList()) a();
+        }
     }
 
     [Serializable]
