@@ -10,24 +10,14 @@ namespace GameHost
         public const int TouchLayer = 8;
 
         /// <summary>
-        /// A match: the table (top at y 0.76, 1.525 by 2.74), the net across z 0, the ball, both
-        /// rackets, the cameras, the score board, the judge, the result and other dialogs, and the
-        /// debug panel.
+        /// A match: the tables (top at y 0.76, 1.525 by 2.74, the net across z 0; the plain one and
+        /// the gimmicks), the ball, both rackets, the cameras, the score board, the judge, the result
+        /// and other dialogs, and the debug panel.
         /// </summary>
         static void GameScene()
         {
             Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
             Obj("Stage", null, typeof(MeshRenderer));
-            GameObject table = Obj("Table", null, typeof(BoxCollider), typeof(MeshRenderer));
-            table.tag = "Table";
-            table.transform.position = new Vector3(0, 0.735f, 0);
-            table.GetComponent<BoxCollider>().size = new Vector3(1.525f, 0.05f, 2.74f);
-            table.GetComponent<BoxCollider>().bounciness = 0.9f;
-            GameObject net = Obj("Net", null, typeof(BoxCollider), typeof(MeshRenderer));
-            net.tag = "Net";
-            net.transform.position = new Vector3(0, 0.83625f, 0);
-            net.GetComponent<BoxCollider>().size = new Vector3(1.83f, 0.1525f, 0.01f);
-            net.GetComponent<BoxCollider>().bounciness = 0.1f;
             GameObject plane = Obj("TouchPlane", null, typeof(BoxCollider));
             plane.layer = TouchLayer;
             plane.transform.position = new Vector3(0, 0.94f, -1f);
@@ -142,7 +132,6 @@ namespace GameHost
             Set(game, "enemyStatusCheck", StatusPanel("EnemyStatus", canvas));
             Set(game, "cpuBattleStatusCheck", StatusPanel("CPUBattleStatus", canvas));
             Set(game, "stageContentsCheck", Hidden(UI("StageContents", canvas, 0, 0, 800, 600, typeof(StageContensCheck))).GetComponent<StageContensCheck>());
-            Set(game, "gimmickManager", Hidden(Obj("GimmickManager", null, typeof(GimickManager))).GetComponent<GimickManager>());
 
             // The score board: sets, points, and the server's marks.
             GameObject board = UI("ScoreBoard", canvas, 0, 850, 600, 150, typeof(ScoreBoard));
@@ -170,23 +159,27 @@ namespace GameHost
             Set(points, "gameController", game);
             Set(points, "setCount", 3);
 
-            var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game);
+            // The world tour's result also leads a challenge back to its list.
+            var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game, game.RankingButton, game.ChallengeSelectButton);
             Set(worldTour, "enemyAi", enemy.GetComponent<EnemyAI>());
             Set(points, "resultUIDialog", worldTour);
-            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game));
-            Set(points, "levelSetResultUiDialog", ResultDialog<CPUBattleResult>("CPUBattleResult", canvas, game));
+            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game, game.StageSelectButton));
+            Set(points, "levelSetResultUiDialog", CPUBattleResult(canvas, game));
 
-            // The buttons of a world-tour match; the stage and CPU-battle ones are for those modes.
+            // The buttons of each mode: the world tour's (and a challenge's), the stage's, the CPU battle's.
             Button pause = Button("PauseButton", canvas, 450, 880, "||", game.PauseButton);
-            Set(game, "gameButtons", new[] { pause.gameObject });
-            Set(game, "challengeButtons", new GameObject[0]);
-            Set(game, "cpuBattleButtons", new GameObject[0]);
+            Button cpuPause = Button("CPUBattlePauseButton", canvas, 450, 880, "||", game.PauseButton);
             GameObject pauseDialog = Hidden(UI("PauseDialog", canvas, 0, 0, 800, 800, typeof(Image)));
             Button("ResumeButton", pauseDialog.transform, 0, 250, "Resume", game.PauseButton);
             Button("RetryButton", pauseDialog.transform, 0, 100, "Retry", game.SceneReset);
-            Button("RankingButton", pauseDialog.transform, 0, -50, "Ranking", game.PauseRankingButton);
-            Button("TitleButton", pauseDialog.transform, 0, -200, "Title", game.TitleButton);
+            Button ranking = Button("RankingButton", pauseDialog.transform, 0, -50, "Ranking", game.PauseRankingButton);
+            Button levelSelect = Button("LevelSelectButton", pauseDialog.transform, 0, -50, "CPU Battle", game.PauseLevelSelectButton);
+            Button challenge = Button("ChallengeSelectButton", pauseDialog.transform, 0, -200, "Challenge", game.PauseChallengeSelectButton);
+            Button("TitleButton", pauseDialog.transform, 0, -350, "Title", game.TitleButton);
             Set(game, "PauseDialog", pauseDialog);
+            Set(game, "gameButtons", new[] { pause.gameObject, ranking.gameObject, challenge.gameObject });
+            Set(game, "challengeButtons", new GameObject[0]);
+            Set(game, "cpuBattleButtons", new[] { cpuPause.gameObject, levelSelect.gameObject });
 
             GameObject continueDialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));
             Set(points, "needCoinText", Label("NeedCoin", continueDialog.transform, "", 0, 100));
@@ -224,8 +217,27 @@ namespace GameHost
             return status;
         }
 
-        /// <summary>A result dialog: the win and lose panels, three set rows each, the opponent's label and the buttons.</summary>
-        static T ResultDialog<T>(string name, Transform canvas, PlayGameController game) where T : Result
+        /// <summary>The CPU battle's result, with the medals a win brings.</summary>
+        static CPUBattleResult CPUBattleResult(Transform canvas, PlayGameController game)
+        {
+            var result = ResultDialog<CPUBattleResult>("CPUBattleResult", canvas, game, game.LevelSelectButton);
+            Set(result, "playGameController", game);
+            GameObject dialog = Hidden(UI("MedalGetDialog", result.transform, 0, 0, 800, 600, typeof(Image)));
+            Label("Text", dialog.transform, "Clear!", 0, 200);
+            GameObject medals = Hidden(UI("MedalDialogParent", dialog.transform, 0, 0, 600, 200, typeof(HorizontalLayoutGroup)));
+            var images = new GameObject[3];
+            for (int i = 0; i < images.Length; i++) images[i] = UI("Medal" + (i + 1), medals.transform, 0, 0, 150, 150, typeof(Image));
+            Set(result, "medalGetDialog", dialog);
+            Set(result, "medalDialogParent", medals);
+            Set(result, "medalImages", images);
+            GameObject touch = Hidden(UI("TouchArea", dialog.transform, 0, 0, 800, 600, typeof(Image), typeof(Button)));
+            touch.GetComponent<Button>().onClick.AddListener(() => dialog.SetActive(false));
+            Set(result, "touchArea", touch);
+            return result;
+        }
+
+        /// <summary>A result dialog: the win and lose panels, three set rows each, the opponent's label and the buttons, with the mode's ways back.</summary>
+        static T ResultDialog<T>(string name, Transform canvas, PlayGameController game, params UnityEngine.Events.UnityAction[] backs) where T : Result
         {
             var result = Hidden(UI(name, canvas, 0, 0, 900, 1200, typeof(T))).GetComponent<T>();
             foreach (string side in new[] { "win", "los" })
@@ -261,8 +273,11 @@ namespace GameHost
                     Set(result, "winNextLevelButton", Button("NextLevelButton", panel.transform, 0, -150, "Next", game.NextLevelButton).gameObject);
                 }
                 Button("RetryButton", panel.transform, 0, -270, "Retry", game.SceneReset);
-                Button("RankingButton", panel.transform, 0, -390, "Ranking", game.RankingButton);
-                Button("TitleButton", panel.transform, 0, -510, "Title", game.TitleButton);
+                for (int i = 0; i < backs.Length; i++)
+                {
+                    Button(backs[i].Method.Name, panel.transform, 0, -390 - 120 * i, backs[i].Method.Name.Replace("Select", "").Replace("Button", ""), backs[i]);
+                }
+                Button("TitleButton", panel.transform, 0, -390 - 120 * backs.Length, "Title", game.TitleButton);
             }
             return result;
         }
@@ -321,6 +336,24 @@ namespace GameHost
             Set(game, "subcamera1", top);
             Set(game, "subcamera2", side);
             Set(ball, "speedText", Label("Speed", panel.transform, "", 400, -150));
+
+            // The table: the gimmick picked here, in a challenge.
+            Dropdown gimmicks = UI("GimmickDropdown", panel.transform, -350, 50, 200, 80, typeof(Dropdown)).GetComponent<Dropdown>();
+            gimmicks.captionText = Label("Caption", gimmicks.transform, "");
+            gimmicks.options.Add(new Dropdown.OptionData("Normal"));
+            foreach (string gimmick in System.Enum.GetNames(typeof(ChallengeSelectManager.GimmickType))) gimmicks.options.Add(new Dropdown.OptionData(gimmick));
+            GimickManager manager = Gimmicks(game, ball, enemy, gimmicks);
+            gimmicks.onValueChanged.AddListener(v => manager.GimmickChenge(gimmicks));
+            Set(game, "gimmickManager", manager);
+
+            // The ball's size and the gravity.
+            var rigidBody = UI("RigidBodyChenge", panel.transform, -350, -150, 200, 200, typeof(RigidBodyChenge)).GetComponent<RigidBodyChenge>();
+            Set(rigidBody, "chenge", true);
+            Set(rigidBody, "ballSizeChenge", true);
+            Set(rigidBody, "gravityScaleChenge", true);
+            Set(rigidBody, "ball", ball);
+            Button("BallSizeButton", rigidBody.transform, 0, 50, "Ball", rigidBody.BallSizeChenge);
+            Button("GravityButton", rigidBody.transform, 0, -50, "Gravity", rigidBody.GravityChenge);
         }
 
         /// <summary>A toggle wired to what its change calls, as a toggle's On Click would.</summary>

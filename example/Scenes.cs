@@ -19,11 +19,12 @@ namespace GameHost
             SceneManager.Register(SceneName.Game.ToString(), GameScene);
             SceneManager.Register(SceneName.Ranking.ToString(), RankingScene);
             SceneManager.Register(SceneName.RacketSelect.ToString(), RacketSelectScene);
+            SceneManager.Register(SceneName.LevelSelect.ToString(), LevelSelectScene);
+            SceneManager.Register(SceneName.ChallengeSelect.ToString(), ChallengeSelectScene);
             SceneManager.Register("TestRacketSelect", TestRacketSelectScene);
             SceneManager.Register("PlaneCheck", PlaneCheckScene);
             // The scenes that later work fills: for now a camera and an event system.
-            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.TrainingSelect,
-                SceneName.ChallengeSelect, SceneName.LevelSelect, SceneName.Training })
+            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.TrainingSelect, SceneName.Training })
             {
                 SceneManager.Register(name.ToString(), Basics);
             }

@@ -31,14 +31,7 @@ namespace GameHost
             Button("RankingButton", buttons.transform, 0, 0, "Ranking", title.RankingButton);
             Button("RacketButton", buttons.transform, 0, 0, "Racket", title.RacketSelectButton);
 
-            // The coin, point and life counters.
-            string[] counters = { "Coin", "Point", "Life" };
-            for (int i = 0; i < counters.Length; i++)
-            {
-                var counter = Label(counters[i], canvas.transform, "", -350 + 350 * i, 900).gameObject.AddComponent<DiamondTextSet>();
-                counter.itemType = (DiamondTextSet.ItemType)i;
-                Set(counter, "uILabel", counter.GetComponent<Text>());
-            }
+            Counters(canvas.transform, DiamondTextSet.ItemType.Coin, DiamondTextSet.ItemType.Point, DiamondTextSet.ItemType.Life);
 
             GameObject notice = Hidden(UI("NoticeDialog", canvas.transform, 0, 0, 800, 600, typeof(Image)));
             Label("Text", notice.transform, "Points are now coins.");
@@ -78,6 +71,17 @@ namespace GameHost
             Set(title, "stageOpenInput", UI("StageOpenInput", debug.transform, 0, -300, 300, 80, typeof(InputField)).GetComponent<InputField>());
             Set(title, "debugUI", debug);
             Set(title, "debugChengeUI", Hidden(Button("DebugChengeButton", canvas.transform, 450, -900, "Debug", title.DebugChenge).gameObject));
+        }
+
+        /// <summary>The counters of coins, points or lives, across the top.</summary>
+        static void Counters(Transform canvas, params DiamondTextSet.ItemType[] items)
+        {
+            foreach (DiamondTextSet.ItemType item in items)
+            {
+                var counter = Label(item.ToString(), canvas, "", -350 + 350 * (int)item, 900).gameObject.AddComponent<DiamondTextSet>();
+                counter.itemType = item;
+                Set(counter, "uILabel", counter.GetComponent<Text>());
+            }
         }
 
         /// <summary>The settings: language, grip position and the tutorial picker.</summary>

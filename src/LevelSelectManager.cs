@@ -252,8 +252,8 @@ public class LevelSelectManager : MonoBehaviour
     public void ClearReset()
     {
 
-        // Clears records 0 to 99 and all three medal counters.
-        for (int i = 0; i < 100; i++)
+        // Clears the records of levels 1 to 100 and all three medal counters.
+        for (int i = 1; i <= 100; i++)
         {
             SaveData.LevelSelectClearRecord(i, 0);
         }

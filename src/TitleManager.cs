@@ -144,6 +144,7 @@ public class TitleManager : MonoBehaviour {
         GameControllerBase.StageGame = false;
         StageMst.TrainingStageCheck = false;
         GameControllerBase.LevelSelectGame = false;
+        PlayGameController.GimmickGame = false;
 
         TutorialCheck.ServeTutorial = false;
     }

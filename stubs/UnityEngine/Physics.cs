@@ -81,7 +81,8 @@ namespace UnityEngine
         {
             List<Collider> live = Live();
             var now = new HashSet<(Collider, Collider)>();
-            var bodies = live.Select(c => c.attachedRigidbody).Where(r => r != null && !r.isKinematic).Distinct().ToList();
+            // A body moves under gravity with or without an enabled collider, as a falling piece does.
+            var bodies = Engine.FindAll(typeof(Rigidbody)).Cast<Rigidbody>().Where(r => !r.isKinematic).ToList();
             foreach (Rigidbody rb in bodies)
             {
                 rb.velocity += rb.pendingVelocity;

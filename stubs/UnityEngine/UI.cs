@@ -81,7 +81,8 @@ namespace UnityEngine.EventSystems
                 foreach (UI.Selectable s in handlers.Where(s => s.enabled && s.interactable))
                 {
                     if (s is UI.Button b) b.onClick.Invoke();
-                    if (s is UI.Toggle toggle) toggle.isOn = !toggle.isOn;
+                    // A tap does not turn off the toggle that is on in its group.
+                    if (s is UI.Toggle toggle && !(toggle.isOn && toggle.group != null)) toggle.isOn = !toggle.isOn;
                 }
                 return;
             }
@@ -185,9 +186,13 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
+    /// <summary>Toggles of one group: turning one on turns the others off.</summary>
+    public class ToggleGroup : UIBehaviour { }
+
     public class Toggle : Selectable
     {
         [SerializeField] bool on;
+        public ToggleGroup group;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
         public bool isOn
         {
@@ -196,6 +201,12 @@ namespace UnityEngine.UI
             {
                 if (on == value) return;
                 on = value;
+                if (value && group != null)
+                    foreach (Toggle t in Engine.FindAll(typeof(Toggle)).Cast<Toggle>().Where(t => t != this && t.group == group && t.on).ToList())
+                    {
+                        t.on = false;
+                        t.onValueChanged.Invoke(false);
+                    }
                 onValueChanged.Invoke(value);
             }
         }
