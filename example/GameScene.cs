@@ -18,13 +18,43 @@ namespace GameHost
         {
             Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
             Obj("Stage", null, typeof(MeshRenderer));
+            GameObject canvas = Canvas();
+            var game = Obj("GameController", null, typeof(PlayGameController)).GetComponent<PlayGameController>();
+            var points = Obj("PointManager", null, typeof(PointManager)).GetComponent<PointManager>();
+            game.pointManager = points;
+            Set(game, "stage", GameObject.Find("Stage").transform);
+            CourtParts court = Court(game, "gameController");
+
+            var player = PlayerRacket<RacketPlay>(court, "gameController", game);
+            var enemy = EnemyRacket<EnemyRacket>(court, "gameController", game, player);
+            Set(game, "ball", court.ball);
+            Set(game, "player", player);
+            Set(game, "enemy", enemy);
+
+            GameUI(canvas.transform, game, points, court.ball, player, enemy);
+        }
+
+        /// <summary>What a match and a drill share: the touch plane, the cameras, the ball, its shadow and bound mark.</summary>
+        struct CourtParts
+        {
+            public CameraMove camera;
+            public BallMove ball;
+            public BoundMark bound;
+        }
+
+        /// <summary>
+        /// The touch plane, the camera at its anchor (CameraMove moves it from there and back), and
+        /// the ball with its spinning model, its shadow and the mark where it bounced, for the
+        /// controller given, which the ball knows by the field named.
+        /// </summary>
+        static CourtParts Court(GameControllerBase game, string controllerField)
+        {
             GameObject plane = Obj("TouchPlane", null, typeof(BoxCollider));
             plane.layer = TouchLayer;
             plane.transform.position = new Vector3(0, 0.94f, -1f);
             plane.GetComponent<BoxCollider>().size = new Vector3(10f, 0.02f, 10f);
             plane.GetComponent<BoxCollider>().isTrigger = true;
 
-            // The camera rests at its anchor; CameraMove moves it from there and back.
             GameObject anchor = Obj("CameraPosHeight");
             anchor.transform.position = new Vector3(0, 1.55f, -3.1f);
             anchor.transform.rotation = Quaternion.Euler(20f, 0, 0);
@@ -33,55 +63,39 @@ namespace GameHost
             wide.transform.rotation = Quaternion.Euler(25f, 0, 0);
             GameObject cam = Obj("Main Camera", anchor.transform, typeof(Camera), typeof(CameraMove));
             cam.tag = "MainCamera";
-            var cameraMove = cam.GetComponent<CameraMove>();
-            cameraMove.moveCurve = AnimationCurve.Linear(0, 0, 1, 1);
-            cameraMove.zMoveMath = 10f;
-
-            GameObject canvas = Canvas();
-            var game = Obj("GameController", null, typeof(PlayGameController)).GetComponent<PlayGameController>();
-            var points = Obj("PointManager", null, typeof(PointManager)).GetComponent<PointManager>();
-            game.pointManager = points;
-            Set(game, "mainCamera", cameraMove);
+            var court = new CourtParts { camera = cam.GetComponent<CameraMove>() };
+            court.camera.moveCurve = AnimationCurve.Linear(0, 0, 1, 1);
+            court.camera.zMoveMath = 10f;
+            Set(game, "mainCamera", court.camera);
             Set(game, "mainCameraPosHeight", anchor.transform);
             Set(game, "mainCameraPosWide", wide.transform);
             Set(game, "screenRotateCheck", true);
-            Set(game, "stage", GameObject.Find("Stage").transform);
 
-            // The ball, its spinning model, its shadow and the mark where it bounced.
-            GameObject ballObj = Obj("Ball", null, typeof(SphereCollider), typeof(Rigidbody), typeof(TrailRenderer), typeof(BallMove));
+            GameObject ballObj = Obj("Ball", null, typeof(SphereCollider), typeof(Rigidbody), typeof(TrailRenderer), typeof(BallIntervalMove), typeof(BallMove));
             ballObj.tag = "Ball";
             ballObj.GetComponent<SphereCollider>().radius = 0.02f;
             ballObj.GetComponent<SphereCollider>().bounciness = 0.9f;
             ballObj.GetComponent<Rigidbody>().mass = 0.0027f;
             ballObj.GetComponent<Rigidbody>().useGravity = false;
-            var ball = ballObj.GetComponent<BallMove>();
+            court.ball = ballObj.GetComponent<BallMove>();
             GameObject model = Obj("BallModel", ballObj.transform, typeof(Rigidbody), typeof(MeshRenderer));
             model.GetComponent<Rigidbody>().useGravity = false;
-            Set(ball, "bollModel", model.GetComponent<Rigidbody>());
-            Set(ball, "gameController", game);
-            Set(ball, "normalTrail", new Gradient());
-            Set(ball, "cutTrail", new Gradient());
-            var bound = Hidden(Obj("BoundMark", null, typeof(SpriteRenderer), typeof(BoundMark))).GetComponent<BoundMark>();
-            Set(ball, "boundMark", bound);
+            Set(court.ball, "bollModel", model.GetComponent<Rigidbody>());
+            Set(court.ball, "intervalMove", ballObj.GetComponent<BallIntervalMove>());
+            Set(court.ball, controllerField, game);
+            Set(court.ball, "normalTrail", new Gradient());
+            Set(court.ball, "cutTrail", new Gradient());
+            court.bound = Hidden(Obj("BoundMark", null, typeof(SpriteRenderer), typeof(BoundMark))).GetComponent<BoundMark>();
+            Set(court.ball, "boundMark", court.bound);
             var shadow = Obj("BallShadow", null, typeof(SpriteRenderer), typeof(BallShadow)).GetComponent<BallShadow>();
             shadow.transform.position = new Vector3(0, 0.761f, 0);
-            Set(shadow, "ball", ball);
-            Set(game, "ball", ball);
-            Set(cameraMove, "ballMove", ball);
-
-            RacketPlay player = PlayerRacket(ball, game, cameraMove, bound);
-            EnemyRacket enemy = EnemyRacket(ball, game, cameraMove, player);
-            Set(player, "enemy", enemy);
-            Set(ball, "player", player);
-            Set(ball, "enemy", enemy);
-            Set(game, "player", player);
-            Set(game, "enemy", enemy);
-
-            GameUI(canvas.transform, game, points, ball, player, enemy);
+            Set(shadow, "ball", court.ball);
+            Set(court.camera, "ballMove", court.ball);
+            return court;
         }
 
         /// <summary>A racket on one side (-1 the player's, +1 the CPU's): its hit box, the ball it plays, its AI powers and serve position.</summary>
-        static T Racket<T>(string name, float side, BallMove ball, PlayGameController game) where T : PlayerRacket
+        static T Racket<T>(string name, float side, BallMove ball, string controllerField, GameControllerBase game) where T : PlayerRacket
         {
             GameObject go = Obj(name, null, typeof(BoxCollider), typeof(EnemyAI), typeof(T));
             var racket = go.GetComponent<T>();
@@ -94,35 +108,39 @@ namespace GameHost
             Set(racket, "colldeCenterObject", Obj("CollideCenter", go.transform));
             Set(racket, "collidePosition", new Vector3(0.4f, 0.5f, 0.3f));
             Set(racket, "ball", ball);
-            Set(racket, "gameController", game);
+            Set(racket, controllerField, game);
             Set(racket, "aiServePower", new Vector3(0, -2.0f, -3.0f * side));
             Set(racket, "aiHitPower", new Vector3(0, 2.6f, -4.2f * side));
             Set(ball, side < 0 ? "playerServePosition" : "enemyServePosition", Obj("ServePosition", go.transform));
+            Set(ball, side < 0 ? "player" : "enemy", racket);
             return racket;
         }
 
         /// <summary>The player's racket: it follows the touch on the touch plane; its swing's powers.</summary>
-        static RacketPlay PlayerRacket(BallMove ball, PlayGameController game, CameraMove cameraMove, BoundMark bound)
+        static T PlayerRacket<T>(CourtParts court, string controllerField, GameControllerBase game) where T : PlayerRacket
         {
-            var racket = Racket<RacketPlay>("PlayerRacket", -1, ball, game);
+            var racket = Racket<T>("PlayerRacket", -1, court.ball, controllerField, game);
             Set(racket, "isPlayer", true);
-            Set(racket, "mainCamea", cameraMove);
-            Set(racket, "boundMark", bound);
+            Set(racket, "mainCamea", court.camera);
+            Set(racket, "boundMark", court.bound);
             Set(racket, "layerMask", (LayerMask)(1 << TouchLayer));
             Set(racket, "servePower", new Vector3(0, -2.5f, 2.8f));
             Set(racket, "hitPower", new Vector3(0, 2.2f, 3.5f));
             Set(racket, "normalHitPower", new Vector3(0, 5.5f, 4.2f));
+            // Where a still racket's stop shot is sent: short over the net.
+            Set(racket, "shortPosition", 1f);
             // The auto play's opponent table: the top player.
             racket.aiNumber = 99;
             return racket;
         }
 
-        /// <summary>The CPU's racket on the far side.</summary>
-        static EnemyRacket EnemyRacket(BallMove ball, PlayGameController game, CameraMove cameraMove, PlayerRacket player)
+        /// <summary>The CPU's racket on the far side; the player's racket tells it of each shot.</summary>
+        static T EnemyRacket<T>(CourtParts court, string controllerField, GameControllerBase game, PlayerRacket player) where T : EnemyRacket
         {
-            var racket = Racket<EnemyRacket>("EnemyRacket", 1, ball, game);
+            var racket = Racket<T>("EnemyRacket", 1, court.ball, controllerField, game);
             Set(racket, "player", player);
-            Set(racket, "mainCamera", cameraMove);
+            Set(racket, "mainCamera", court.camera);
+            Set(player, "enemy", racket);
             return racket;
         }
 
@@ -160,10 +178,10 @@ namespace GameHost
             Set(points, "setCount", 3);
 
             // The world tour's result also leads a challenge back to its list.
-            var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game, game.RankingButton, game.ChallengeSelectButton);
+            var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("Ranking", game.RankingButton), ("Challenge", game.ChallengeSelectButton), ("Title", game.TitleButton));
             Set(worldTour, "enemyAi", enemy.GetComponent<EnemyAI>());
             Set(points, "resultUIDialog", worldTour);
-            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game, game.StageSelectButton));
+            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("StageSelect", game.StageSelectButton), ("Title", game.TitleButton)));
             Set(points, "levelSetResultUiDialog", CPUBattleResult(canvas, game));
 
             // The buttons of each mode: the world tour's (and a challenge's), the stage's, the CPU battle's.
@@ -220,7 +238,7 @@ namespace GameHost
         /// <summary>The CPU battle's result, with the medals a win brings.</summary>
         static CPUBattleResult CPUBattleResult(Transform canvas, PlayGameController game)
         {
-            var result = ResultDialog<CPUBattleResult>("CPUBattleResult", canvas, game, game.LevelSelectButton);
+            var result = ResultDialog<CPUBattleResult>("CPUBattleResult", canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("LevelSelect", game.LevelSelectButton), ("Title", game.TitleButton));
             Set(result, "playGameController", game);
             GameObject dialog = Hidden(UI("MedalGetDialog", result.transform, 0, 0, 800, 600, typeof(Image)));
             Label("Text", dialog.transform, "Clear!", 0, 200);
@@ -236,8 +254,8 @@ namespace GameHost
             return result;
         }
 
-        /// <summary>A result dialog: the win and lose panels, three set rows each, the opponent's label and the buttons, with the mode's ways back.</summary>
-        static T ResultDialog<T>(string name, Transform canvas, PlayGameController game, params UnityEngine.Events.UnityAction[] backs) where T : Result
+        /// <summary>A result dialog: the win and lose panels, three set rows each, the opponent's label, Next on a win and the mode's other buttons.</summary>
+        static T ResultDialog<T>(string name, Transform canvas, UnityEngine.Events.UnityAction next, params (string label, UnityEngine.Events.UnityAction action)[] buttons) where T : Result
         {
             var result = Hidden(UI(name, canvas, 0, 0, 900, 1200, typeof(T))).GetComponent<T>();
             foreach (string side in new[] { "win", "los" })
@@ -270,14 +288,12 @@ namespace GameHost
                 Set(result, side == "win" ? "winUI" : "loseUI", panel);
                 if (side == "win")
                 {
-                    Set(result, "winNextLevelButton", Button("NextLevelButton", panel.transform, 0, -150, "Next", game.NextLevelButton).gameObject);
+                    Set(result, "winNextLevelButton", Button("NextLevelButton", panel.transform, 0, -150, "Next", next).gameObject);
                 }
-                Button("RetryButton", panel.transform, 0, -270, "Retry", game.SceneReset);
-                for (int i = 0; i < backs.Length; i++)
+                for (int i = 0; i < buttons.Length; i++)
                 {
-                    Button(backs[i].Method.Name, panel.transform, 0, -390 - 120 * i, backs[i].Method.Name.Replace("Select", "").Replace("Button", ""), backs[i]);
+                    Button(buttons[i].label + "Button", panel.transform, 0, -270 - 120 * i, buttons[i].label, buttons[i].action);
                 }
-                Button("TitleButton", panel.transform, 0, -390 - 120 * backs.Length, "Title", game.TitleButton);
             }
             return result;
         }

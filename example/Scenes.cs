@@ -21,10 +21,12 @@ namespace GameHost
             SceneManager.Register(SceneName.RacketSelect.ToString(), RacketSelectScene);
             SceneManager.Register(SceneName.LevelSelect.ToString(), LevelSelectScene);
             SceneManager.Register(SceneName.ChallengeSelect.ToString(), ChallengeSelectScene);
+            SceneManager.Register(SceneName.TrainingSelect.ToString(), TrainingSelectScene);
+            SceneManager.Register(SceneName.Training.ToString(), TrainingScene);
             SceneManager.Register("TestRacketSelect", TestRacketSelectScene);
             SceneManager.Register("PlaneCheck", PlaneCheckScene);
             // The scenes that later work fills: for now a camera and an event system.
-            foreach (SceneName name in new[] { SceneName.StageSelect, SceneName.TrainingSelect, SceneName.Training })
+            foreach (SceneName name in new[] { SceneName.StageSelect })
             {
                 SceneManager.Register(name.ToString(), Basics);
             }

@@ -27,7 +27,6 @@ namespace GameHost
             Set(title, "stageButtonText", stage.GetComponentInChildren<Text>());
             Set(title, "cpuBattleButton", Button("CPUBattleButton", buttons.transform, 0, 0, "CPU Battle", title.LevelSelectButton).gameObject);
             Button("ChallengeButton", buttons.transform, 0, 0, "Challenge", title.ChallengeSelectButton);
-            Button("TrainingButton", buttons.transform, 0, 0, "Training", title.TrainingButton);
             Button("RankingButton", buttons.transform, 0, 0, "Ranking", title.RankingButton);
             Button("RacketButton", buttons.transform, 0, 0, "Racket", title.RacketSelectButton);
 
@@ -60,15 +59,15 @@ namespace GameHost
             Set(title, "rateDialogTitle", RateDialog(canvas.transform));
             LoginBonus(canvas.transform);
 
-            // The debug panel and the button that shows it.
+            // The debug panel and the button that shows it; the drills start only with debug on, so their button is here.
             GameObject debug = Hidden(UI("DebugUI", canvas.transform, 0, 0, 1000, 1000, typeof(Image)));
-            string[] debugButtons = { "CoinAdd", "PointAdd", "LifeAdd", "LifeNon", "CurrencyReset", "AllRacketOpen", "RankingTop", "RacketDelete", "AllReset", "StageOpen", "GlobeMove", "PlaneCheckMove" };
+            string[] debugButtons = { "CoinAdd", "PointAdd", "LifeAdd", "LifeNon", "CurrencyReset", "AllRacketOpen", "RankingTop", "RacketDelete", "AllReset", "StageOpen", "GlobeMove", "PlaneCheckMove", "TrainingButton" };
             for (int i = 0; i < debugButtons.Length; i++)
             {
                 var method = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), title, debugButtons[i]);
-                Button(debugButtons[i] + "Button", debug.transform, i % 2 == 0 ? -200 : 200, 400 - 100 * (i / 2), debugButtons[i], method);
+                Button(debugButtons[i].EndsWith("Button") ? debugButtons[i] : debugButtons[i] + "Button", debug.transform, i % 2 == 0 ? -200 : 200, 400 - 100 * (i / 2), debugButtons[i], method);
             }
-            Set(title, "stageOpenInput", UI("StageOpenInput", debug.transform, 0, -300, 300, 80, typeof(InputField)).GetComponent<InputField>());
+            Set(title, "stageOpenInput", UI("StageOpenInput", debug.transform, 0, -400, 300, 80, typeof(InputField)).GetComponent<InputField>());
             Set(title, "debugUI", debug);
             Set(title, "debugChengeUI", Hidden(Button("DebugChengeButton", canvas.transform, 450, -900, "Debug", title.DebugChenge).gameObject));
         }
@@ -110,7 +109,8 @@ namespace GameHost
             for (int i = 0; i < 5; i++)
             {
                 int number = i;
-                Button("Tutorial" + i + "Button", picker.transform, -300 + 150 * i, 0, (i + 1).ToString(), () => title.TutorialSelectMove(number));
+                Button step = Button("Tutorial" + i + "Button", picker.transform, -300 + 150 * i, 0, (i + 1).ToString(), () => title.TutorialSelectMove(number));
+                ((RectTransform)step.transform).sizeDelta = new Vector2(140, 100);
             }
             Switch("CloseButton", picker.transform, 0, -180, "Close", picker, false);
             Set(title, "tutorialSelectDialog", picker);

@@ -5,5 +5,13 @@ using UnityEngine;
 /// </summary>
 public class DemoPlayerRacket : MonoBehaviour
 {
-    public string SetAnimatorName { set { } }
+    [SerializeField] private Animator animator;     // デモラケットのアニメーター
+
+    /// <summary>
+    /// Plays the demo's motion, an Animator state such as "DemoRacket_1".
+    /// </summary>
+    public string SetAnimatorName
+    {
+        set { animator.Play(value); }
+    }
 }

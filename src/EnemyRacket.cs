@@ -53,12 +53,20 @@ public class EnemyRacket : PlayerRacket
         playerAI = true;
         AINumber = setNumber;
         AISet(AINumber);
+        OpponentStart(gameController);
+    }
+
+    /// <summary>
+    /// The AI's ranks and racket replace the player's; the controller given runs the game.
+    /// </summary>
+    protected void OpponentStart(GameControllerBase controller)
+    {
         powerRank = ai.para.power;
         spinRank = ai.para.spin;
         staminaRank = ai.para.stamina;
         controlRank = ai.para.control;
         base.Start();
-        gameControllerBase = gameController;
+        gameControllerBase = controller;
         RacketModelManager.Instance.RacketModelSet(ai.para.racketNumber, RacketModel);
     }
 
@@ -121,7 +129,7 @@ public class EnemyRacket : PlayerRacket
     /// <summary>
     /// Hits the ball once it has bounced on this side; the shot is not the player's.
     /// </summary>
-    void Hit()
+    protected virtual void Hit()
     {
         if (ball.noHit)
         {

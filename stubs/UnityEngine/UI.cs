@@ -126,7 +126,8 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        [SerializeField] float groupAlpha = 1f;
+        public float alpha { get { return groupAlpha; } set { groupAlpha = Mathf.Clamp01(value); } }
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }
