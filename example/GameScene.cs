@@ -149,7 +149,7 @@ namespace GameHost
         {
             Set(game, "enemyStatusCheck", StatusPanel("EnemyStatus", canvas));
             Set(game, "cpuBattleStatusCheck", StatusPanel("CPUBattleStatus", canvas));
-            Set(game, "stageContentsCheck", Hidden(UI("StageContents", canvas, 0, 0, 800, 600, typeof(StageContensCheck))).GetComponent<StageContensCheck>());
+            Set(game, "stageContentsCheck", StageContents(canvas));
 
             // The score board: sets, points, and the server's marks.
             GameObject board = UI("ScoreBoard", canvas, 0, 850, 600, 150, typeof(ScoreBoard));
@@ -165,7 +165,10 @@ namespace GameHost
             Set(game, "scoreBoard", scoreBoard);
             Set(game, "playerServeUI", Hidden(Label("PlayerServeUI", canvas, "Your serve", 0, 300).gameObject));
             Set(game, "enemyServeUI", Hidden(Label("EnemyServeUI", canvas, "Opponent's serve", 0, 300).gameObject));
-            Set(game, "stageTutorialDialog", Hidden(UI("StageTutorialDialog", canvas, 0, 0, 800, 600, typeof(Image))));
+            GameObject stageTutorial = Hidden(UI("StageTutorialDialog", canvas, 0, 0, 800, 600, typeof(Image)));
+            Label("Text", stageTutorial.transform, "Win the stage's match to open the next.", 0, 150);
+            Switch("CloseButton", stageTutorial.transform, 0, -200, "OK", stageTutorial, false);
+            Set(game, "stageTutorialDialog", stageTutorial);
 
             var judge = Hidden(UI("Judge", canvas, 0, 200, 600, 200, typeof(Judge))).GetComponent<Judge>();
             foreach (string call in new[] { "outUI", "netUI", "twoBoundsUI", "letUI", "deuse" })
@@ -181,22 +184,24 @@ namespace GameHost
             var worldTour = ResultDialog<WorldTourResult>("WorldTourResult", canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("Ranking", game.RankingButton), ("Challenge", game.ChallengeSelectButton), ("Title", game.TitleButton));
             Set(worldTour, "enemyAi", enemy.GetComponent<EnemyAI>());
             Set(points, "resultUIDialog", worldTour);
-            Set(points, "stageResultUiDialog", ResultDialog<StageResult>("StageResult", canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("StageSelect", game.StageSelectButton), ("Title", game.TitleButton)));
+            Set(points, "stageResultUiDialog", StageResultDialog(canvas, game.NextLevelButton, ("Retry", game.SceneReset), ("StageSelect", game.StageSelectButton), ("Title", game.TitleButton)));
             Set(points, "levelSetResultUiDialog", CPUBattleResult(canvas, game));
 
             // The buttons of each mode: the world tour's (and a challenge's), the stage's, the CPU battle's.
             Button pause = Button("PauseButton", canvas, 450, 880, "||", game.PauseButton);
+            Button stagePause = Button("StagePauseButton", canvas, 450, 880, "||", game.PauseButton);
             Button cpuPause = Button("CPUBattlePauseButton", canvas, 450, 880, "||", game.PauseButton);
             GameObject pauseDialog = Hidden(UI("PauseDialog", canvas, 0, 0, 800, 800, typeof(Image)));
             Button("ResumeButton", pauseDialog.transform, 0, 250, "Resume", game.PauseButton);
             Button("RetryButton", pauseDialog.transform, 0, 100, "Retry", game.SceneReset);
             Button ranking = Button("RankingButton", pauseDialog.transform, 0, -50, "Ranking", game.PauseRankingButton);
             Button levelSelect = Button("LevelSelectButton", pauseDialog.transform, 0, -50, "CPU Battle", game.PauseLevelSelectButton);
+            Button stageSelect = Button("StageSelectButton", pauseDialog.transform, 0, -50, "Stages", game.PauseStageSelectButton);
             Button challenge = Button("ChallengeSelectButton", pauseDialog.transform, 0, -200, "Challenge", game.PauseChallengeSelectButton);
             Button("TitleButton", pauseDialog.transform, 0, -350, "Title", game.TitleButton);
             Set(game, "PauseDialog", pauseDialog);
             Set(game, "gameButtons", new[] { pause.gameObject, ranking.gameObject, challenge.gameObject });
-            Set(game, "challengeButtons", new GameObject[0]);
+            Set(game, "challengeButtons", new[] { stagePause.gameObject, stageSelect.gameObject });
             Set(game, "cpuBattleButtons", new[] { cpuPause.gameObject, levelSelect.gameObject });
 
             GameObject continueDialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));

@@ -23,13 +23,9 @@ namespace GameHost
             SceneManager.Register(SceneName.ChallengeSelect.ToString(), ChallengeSelectScene);
             SceneManager.Register(SceneName.TrainingSelect.ToString(), TrainingSelectScene);
             SceneManager.Register(SceneName.Training.ToString(), TrainingScene);
+            SceneManager.Register(SceneName.StageSelect.ToString(), StageSelectScene);
             SceneManager.Register("TestRacketSelect", TestRacketSelectScene);
             SceneManager.Register("PlaneCheck", PlaneCheckScene);
-            // The scenes that later work fills: for now a camera and an event system.
-            foreach (SceneName name in new[] { SceneName.StageSelect })
-            {
-                SceneManager.Register(name.ToString(), Basics);
-            }
         }
 
         /// <summary>The camera and the event system that every scene has.</summary>

@@ -120,7 +120,7 @@ namespace GameHost
             Button("StageSelectButton", pauseDialog.transform, 0, 100, "Stages", training.PauseStageSelectButton);
             Button("TitleButton", pauseDialog.transform, 0, -50, "Title", training.TitleButton);
             Set(training, "PauseDialog", pauseDialog);
-            Set(training, "stageContensCheck", Hidden(UI("StageContents", canvas, 0, 0, 800, 600, typeof(StageContensCheck))).GetComponent<StageContensCheck>());
+            Set(training, "stageContensCheck", StageContents(canvas));
         }
 
         /// <summary>

@@ -22,5 +22,18 @@ public class StageMst
     public int trainingLevel;
     public float trainingTime;
 
-    public static void StageMaxClearCheck() { }
+    /// <summary>
+    /// MaxClearStage becomes the largest cleared stage that exists.
+    /// </summary>
+    public static void StageMaxClearCheck()
+    {
+        for (int i = StageSelectManager.stageMsts.Length - 1; i >= 0; i--)
+        {
+            if (SaveData.StageClearLoad(StageSelectManager.stageMsts[i].stageID) == 1)
+            {
+                SaveData.MaxClearStage = StageSelectManager.stageMsts[i].stageID;
+                return;
+            }
+        }
+    }
 }

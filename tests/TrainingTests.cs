@@ -37,7 +37,7 @@ namespace GameTests
         /// Waits for the CPU's ball to come to the player, then swings through it along its line, a
         /// step a frame (0.3 smashes, 0.12 does not), and drags sideways after the hit for a curve.
         /// </summary>
-        static void Return(Play play, float step, float sideways = 0)
+        internal static void Return(Play play, float step, float sideways = 0)
         {
             float meet = step > 0.2f ? -1.15f : -1f;
             Assert.True(Play.Until(() => !Ball.rallyEnd && !Ball.noHit && Ball.transform.position.z < meet && Ball.GetComponent<Rigidbody>().velocity.z < 0, 10));
@@ -49,10 +49,8 @@ namespace GameTests
             play.Run("release");
         }
 
-        internal static void ReturnForScratch(Play play) { Return(play, 0.12f); }
-
         /// <summary>Puts a target just ahead of the ball in flight.</summary>
-        static void InThePath(Component target)
+        internal static void InThePath(Component target)
         {
             target.transform.position = Ball.transform.position + Ball.GetComponent<Rigidbody>().velocity * 0.05f;
         }
