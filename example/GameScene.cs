@@ -204,17 +204,11 @@ namespace GameHost
             Set(game, "challengeButtons", new[] { stagePause.gameObject, stageSelect.gameObject });
             Set(game, "cpuBattleButtons", new[] { cpuPause.gameObject, levelSelect.gameObject });
 
-            GameObject continueDialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));
-            Set(points, "needCoinText", Label("NeedCoin", continueDialog.transform, "", 0, 100));
-            Button("ContinueButton", continueDialog.transform, -200, -200, "Continue", points.Continue);
-            Button("CancelButton", continueDialog.transform, 200, -200, "No", points.ContinueCancel);
+            GameObject continueDialog = ContinueDialog(canvas, points.Continue, points.ContinueCancel, out Text text, out Text needCoin);
+            Set(points, "needCoinText", needCoin);
             Set(points, "continueDialog", continueDialog);
-            GameObject coinShop = Hidden(UI("CoinShop", canvas, 0, 0, 800, 600, typeof(Image)));
-            Switch("CloseButton", coinShop.transform, 0, -200, "Close", coinShop, false);
-            Set(points, "coinShop", coinShop);
-            GameObject lifeShop = Hidden(UI("LifeShopDialog", canvas, 0, 0, 800, 600, typeof(Image)));
-            Switch("CloseButton", lifeShop.transform, 0, -200, "Close", lifeShop, false);
-            Set(game, "lifeShopDialog", lifeShop);
+            Set(points, "coinShop", Closable("CoinShop", canvas));
+            Set(game, "lifeShopDialog", Closable("LifeShopDialog", canvas));
 
             // The rate prompts: the first as on the title, the second after a win.
             Set(game, "rateDialog", RateDialog(canvas).transform.GetChild(0).gameObject);
@@ -227,6 +221,25 @@ namespace GameHost
             Set(game, "adInterstitialWorldTour", Obj("AdInterstitialWorldTour", null, typeof(AdInterstitial)).GetComponent<AdInterstitial>());
 
             DebugPanel(canvas, game, points, ball, player, enemy);
+        }
+
+        /// <summary>The continue dialog: its text, the coins it costs, Continue and No.</summary>
+        static GameObject ContinueDialog(Transform canvas, UnityEngine.Events.UnityAction onContinue, UnityEngine.Events.UnityAction cancel, out Text text, out Text needCoin)
+        {
+            GameObject dialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));
+            text = Label("Text", dialog.transform, "", 0, 150);
+            needCoin = Label("NeedCoin", dialog.transform, "", 0, 50);
+            Button("ContinueButton", dialog.transform, -200, -200, "Continue", onContinue);
+            Button("CancelButton", dialog.transform, 200, -200, "No", cancel);
+            return dialog;
+        }
+
+        /// <summary>A dialog that its close button hides, as the shops are.</summary>
+        static GameObject Closable(string name, Transform canvas)
+        {
+            GameObject dialog = Hidden(UI(name, canvas, 0, 0, 800, 600, typeof(Image)));
+            Switch("CloseButton", dialog.transform, 0, -200, "Close", dialog, false);
+            return dialog;
         }
 
         static EnemyStatusCheck StatusPanel(string name, Transform canvas)

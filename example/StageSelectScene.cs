@@ -40,9 +40,7 @@ namespace GameHost
             Set(node, "parameterCheck", parameters);
             Set(manager, "nodeOriginal", node);
 
-            GameObject lifeShop = Hidden(UI("LifeShopDialog", canvas.transform, 0, 0, 800, 600, typeof(Image)));
-            Switch("CloseButton", lifeShop.transform, 0, -200, "Close", lifeShop, false);
-            Set(manager, "lifeShopDialog", lifeShop);
+            Set(manager, "lifeShopDialog", Closable("LifeShopDialog", canvas.transform));
 
             Button("StartButton", canvas.transform, 0, -600, "Start", manager.StartButton);
             Button("RacketButton", canvas.transform, -350, -800, "Racket", manager.RacketSelectButton);

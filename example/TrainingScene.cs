@@ -102,18 +102,12 @@ namespace GameHost
             Set(training, "costPointText", Label("CostPoint", retraining.transform, "", 0, -60));
             Set(training, "retryButton_nonPoint", Hidden(UI("RetrainingButtonNonPoint", result.transform, 300, -400, 300, 100, typeof(Image))));
 
-            GameObject continueDialog = Hidden(UI("ContinueDialog", canvas, 0, 0, 800, 600, typeof(Image)));
-            Set(training, "continueText", Label("Text", continueDialog.transform, "", 0, 150));
-            Set(training, "needCoinText", Label("NeedCoin", continueDialog.transform, "", 0, 50));
-            Button("ContinueButton", continueDialog.transform, -200, -200, "Continue", training.Continue);
-            Button("CancelButton", continueDialog.transform, 200, -200, "No", training.ContinueCancel);
+            GameObject continueDialog = ContinueDialog(canvas, training.Continue, training.ContinueCancel, out Text text, out Text needCoin);
+            Set(training, "continueText", text);
+            Set(training, "needCoinText", needCoin);
             Set(training, "continueDialog", continueDialog);
-            GameObject coinShop = Hidden(UI("CoinShop", canvas, 0, 0, 800, 600, typeof(Image)));
-            Switch("CloseButton", coinShop.transform, 0, -200, "Close", coinShop, false);
-            Set(training, "coinShop", coinShop);
-            GameObject lifeShop = Hidden(UI("LifeShopDialog", canvas, 0, 0, 800, 600, typeof(Image)));
-            Switch("CloseButton", lifeShop.transform, 0, -200, "Close", lifeShop, false);
-            Set(training, "lifeShopDialog", lifeShop);
+            Set(training, "coinShop", Closable("CoinShop", canvas));
+            Set(training, "lifeShopDialog", Closable("LifeShopDialog", canvas));
 
             GameObject pauseDialog = Hidden(UI("PauseDialog", canvas, 0, 0, 800, 800, typeof(Image)));
             Button("ResumeButton", pauseDialog.transform, 0, 250, "Resume", training.PauseButton);
