@@ -52,6 +52,7 @@ namespace GameTests
         /// <summary>Puts a target just ahead of the ball in flight.</summary>
         internal static void InThePath(Component target)
         {
+            Assert.True(Play.Until(() => Ball.GetComponent<Rigidbody>().velocity.z > 0, 1));
             target.transform.position = Ball.transform.position + Ball.GetComponent<Rigidbody>().velocity * 0.05f;
         }
 
@@ -265,7 +266,9 @@ namespace GameTests
                     Assert.Equal(Animator.StringToHash(states[step]), demo.GetCurrentAnimatorStateInfo(0).fullPathHash);
                 }
                 PastTheDemoAndDialog(play, step + 1);
-                for (int shot = 0; shot < 3; shot++)
+                // Three shots of the step's kind are counted, each with "+1"; one that misses the table is not.
+                int counted = 0;
+                for (int shot = 0; shot < 6 && counted < 3; shot++)
                 {
                     switch (step)
                     {
@@ -275,9 +278,10 @@ namespace GameTests
                         case 3: Stop(play); break;
                         default: Serve(play); break;
                     }
-                    Assert.True(Play.Until(() => Play.Shown("AddCheck"), 3), "step " + step + " shot " + shot);
+                    if (Play.Until(() => Play.Shown("AddCheck"), 3)) counted++;
                     Assert.True(Play.Until(() => !Game.PlayerShot, 5));
                 }
+                Assert.Equal(3, counted);
                 play.Run("wait 0.1");
                 Assert.NotEqual(Color.white.b, NextButton.color.b);
                 play.Run(BattleTests.Tap(NextButton), "wait 0.1");

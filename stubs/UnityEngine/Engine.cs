@@ -234,7 +234,7 @@ namespace UnityEngine
             if (paused) PlayerPrefs.Save();
         }
 
-        /// <summary>The app quits: the saved data is written, every object goes (the DontDestroyOnLoad ones too), and so do the scene listeners.</summary>
+        /// <summary>The app quits: the saved data is written, every object goes (the DontDestroyOnLoad ones too), and so do the scene listeners and the clock.</summary>
         public static void Quit()
         {
             foreach (MonoBehaviour mb in Behaviours()) if (mb.onState) Send(mb, "OnApplicationQuit");
@@ -243,7 +243,10 @@ namespace UnityEngine
             coroutines.Clear();
             destroys.Clear();
             SceneManager.Close();
+            // The next start begins its clock and its physics steps at 0, as a new process does.
             Time.timeScale = 1f;
+            Time.time = Time.unscaledTime = fixedTime = 0f;
+            Time.frameCount = 0;
         }
 
         /// <summary>Runs frames of 1/60 s for the given seconds of real time.</summary>
