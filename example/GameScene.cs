@@ -204,7 +204,7 @@ namespace GameHost
             Set(game, "challengeButtons", new[] { stagePause.gameObject, stageSelect.gameObject });
             Set(game, "cpuBattleButtons", new[] { cpuPause.gameObject, levelSelect.gameObject });
 
-            GameObject continueDialog = ContinueDialog(canvas, points.Continue, points.ContinueCancel, out Text text, out Text needCoin);
+            GameObject continueDialog = ContinueDialog(canvas, points.Continue, points.ContinueCancel, out _, out Text needCoin);
             Set(points, "needCoinText", needCoin);
             Set(points, "continueDialog", continueDialog);
             Set(points, "coinShop", Closable("CoinShop", canvas));
