@@ -207,6 +207,8 @@ namespace GameHost
             GameObject continueDialog = ContinueDialog(canvas, points.Continue, points.ContinueCancel, out _, out Text needCoin);
             Set(points, "needCoinText", needCoin);
             Set(points, "continueDialog", continueDialog);
+            // No also hides the dialog, a second listener on its button: PointManager.ContinueCancel leaves it up.
+            Wire(continueDialog.transform.GetChild(3).GetComponent<Button>().onClick, () => continueDialog.SetActive(false));
             Set(points, "coinShop", Closable("CoinShop", canvas));
             Set(game, "lifeShopDialog", Closable("LifeShopDialog", canvas));
 

@@ -101,11 +101,11 @@ namespace GameTests
             Assert.Contains(JALNEDOR.Server.Records(), r => r["call"].GetString() == "InsertDiamondUse");
             Assert.Equal(("10", "10", "1", "1"), (TextOf("PlayerScore"), TextOf("EnemyScore"), TextOf("PlayerSetCount"), TextOf("EnemySetCount")));
             Assert.Equal(180f, Mathf.Abs(GameObject.Find("Stage").transform.eulerAngles.y - angle), 1);
-            // Lost again with no coins: the shop, then No: the loss is sent.
+            // Lost again with no coins: the shop, then No: the dialog goes and the loss is sent.
             play.Run("call PointManager.Lose", "wait 0.5", "call PointManager.Continue");
             Assert.True(Play.Shown("CoinShop"));
             play.Run("call PointManager.ContinueCancel", "wait 1");
-            Assert.True(Play.Shown("LoseUI"));
+            Assert.Equal((true, false), (Play.Shown("LoseUI"), Play.Shown("ContinueDialog")));
             var record = JALNEDOR.Server.Records().Last(r => r["call"].GetString() == "InsertGameStage");
             Assert.Equal((301, 1), (record["stageNumber"].GetInt32(), record["result"].GetInt32()));
         }

@@ -32,6 +32,8 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { (listeners ?? (listeners = new List<UnityAction>())).Add(call); }
         public void AddPersistentListener(UnityAction call) { persistentCalls.Add(new PersistentCall { target = (Object)call.Target, methodName = call.Method.Name }); }
         public void RemoveAllListeners() { listeners?.Clear(); }
+        /// <summary>(For the host) whether a method of that object is wired here as the inspector wires it.</summary>
+        public bool Calls(Object target, string methodName) { return persistentCalls.Any(p => p.target == target && p.methodName == methodName); }
         public void Invoke()
         {
             foreach (PersistentCall p in persistentCalls.ToList())
@@ -128,7 +130,6 @@ namespace UnityEngine
     {
         [SerializeField] float groupAlpha = 1f;
         public float alpha { get { return groupAlpha; } set { groupAlpha = Mathf.Clamp01(value); } }
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
