@@ -115,7 +115,7 @@ public class TrainingCheck : MonoBehaviour {
 	};
 	[SerializeField]
 	public int[] rallyTime = new int[] {
-		5, 25, 20
+		30, 25, 20
 	};
 
 	[SerializeField, Header("Break UI")]

@@ -47,6 +47,7 @@ namespace GameTests
             Assert.Equal(910, Content.childCount - 1);
             Assert.Equal(("ClearUI", "NextUI", "LockUI"), (Node(53).state, Node(54).state, Node(55).state));
             Assert.Equal("Stage 55", Content.GetChild(55).GetComponentInChildren<Text>().text);
+            Assert.Equal("Table0", Content.GetChild(53).GetComponentsInChildren<Image>().First(i => i.name == "TableImage").sprite.name);
             Assert.True(Node(55).badge);
             Assert.False(Node(54).badge);
             // It opens at the stage to play next: its opponent's racket, country and bars.

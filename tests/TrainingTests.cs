@@ -136,6 +136,7 @@ namespace GameTests
             play = Drill(3);
             Assert.Null(Object.FindObjectOfType<BreakObje>());
             play.Run("wait 4.5");
+            Assert.True(float.Parse(TextOf("Time"), CultureInfo.InvariantCulture) > 20f);
             Return(play, 0.12f);
             Assert.Equal("1/10", TextOf("ClearCheck"));
             Return(play, 0.12f);
