@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -26,7 +25,7 @@ public class StageSelectManager : MonoBehaviour
                 {
                     string[] cells = row.Split('\t');
                     int stageID;
-                    if (cells.Length < 8 || !int.TryParse(cells[0], out stageID))
+                    if (!int.TryParse(cells[0], out stageID))
                     {
                         continue;
                     }

@@ -187,14 +187,16 @@ namespace GameTests
             Assert.True(Mathf.Abs(Ball.GetComponent<Rigidbody>().velocity.x) > 0.1f);
             Assert.NotEqual(before, (float)aim.GetValue(enemy));
 
-            // The net swings; the move table slides; a piece the ball leaves drops and comes back.
+            // The net swings; the CPU aims at the moving half, 0.25 either side of it; a piece the ball leaves drops and comes back.
             Gimmick(5);
             Transform net = GameObject.Find("HitTable").transform.GetChild(1);
             Assert.True(Play.Until(() => Math.Abs((net.eulerAngles.y + 180f) % 360f - 180f) > 5f, 3));
             Gimmick(6);
             Transform moving = GameObject.Find("MovingHalf").transform;
-            float x = moving.position.x;
-            Assert.True(Play.Until(() => Mathf.Abs(moving.position.x - x) > 0.1f, 2));
+            EnemyAI ai = UnityEngine.Object.FindObjectOfType<EnemyRacket>().GetComponent<EnemyAI>();
+            Assert.True(Play.Until(() => moving.position.x > 0.1f, 2));
+            Assert.InRange(ai.AimSidePositionRight - moving.position.x, 0.24f, 0.26f);
+            Assert.InRange(moving.position.x - ai.AimSidePositionLeft, 0.24f, 0.26f);
             Gimmick(7);
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<FallOutGimmick>().Any(p => p.transform.position.y < 0.6f), 60));
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<FallOutGimmick>().All(p => p.transform.position.y > 0.7f), 10));

@@ -123,7 +123,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
 

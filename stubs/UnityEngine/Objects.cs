@@ -175,7 +175,6 @@ namespace UnityEngine
                 if (go != null) Engine.Sync(go);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledSelf && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -193,8 +192,6 @@ namespace UnityEngine
             }
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -270,7 +267,6 @@ namespace UnityEngine
             Engine.Sync(go);
         }
 
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
@@ -284,7 +280,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 
         /// <summary>Whether a screen point falls inside the rectangle, as placed and scaled.</summary>
         public bool Contains(Vector2 screen)

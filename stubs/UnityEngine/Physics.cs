@@ -314,8 +314,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public RenderTexture targetTexture;
 
         /// <summary>The enabled camera of an active object tagged MainCamera.</summary>

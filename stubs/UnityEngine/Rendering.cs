@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         public int fullPathHash { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) { return fullPathHash == Animator.StringToHash(name); }
     }
 
     /// <summary>Holds the state it was told to play; no clips run.</summary>
