@@ -15,7 +15,7 @@ namespace GameHost
             Basics();
             GameObject canvas = Canvas();
             var manager = Obj("RacketSelectManager", null, typeof(RacketSelectManager)).GetComponent<RacketSelectManager>();
-            Set(manager, "racketModelCheck", RacketHolder());
+            Set(manager, "racketModelCheck", Obj("RacketModelCheck"));
 
             // The list, one node 150 high; the node in the frame is the one chosen.
             ScrollRect list = Scroll("RacketList", canvas.transform, -250, 200, 400, 150, true);

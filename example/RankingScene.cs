@@ -17,7 +17,7 @@ namespace GameHost
             var manager = Obj("RankingManager", null, typeof(RankingManager)).GetComponent<RankingManager>();
             ParameterCheck parameters = Parameters(canvas.transform, 0, -250);
             Set(manager, "globe", Globe());
-            Set(manager, "racketModelCheck", RacketHolder());
+            Set(manager, "racketModelCheck", Obj("RacketModelCheck"));
 
             // The list, one row 100 high; the row in the frame is the one chosen.
             ScrollRect list = Scroll("RankingList", canvas.transform, 0, 300, 800, 100, true);
@@ -105,14 +105,6 @@ namespace GameHost
             for (int i = 0; i < countries; i++) angles[i] = new Vector3(0, -20f * i, 0);
             Set(globe, "countryAngles", angles);
             return globe;
-        }
-
-        /// <summary>Where a racket's model is shown, holding racket 0's at load.</summary>
-        static GameObject RacketHolder()
-        {
-            GameObject holder = Obj("RacketModelCheck");
-            RacketModelManager.Instance.RacketModelSet(0, holder);
-            return holder;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace GameHost
             Counters(canvas.transform, DiamondTextSet.ItemType.Coin, DiamondTextSet.ItemType.Point, DiamondTextSet.ItemType.Life);
             ParameterCheck parameters = Parameters(canvas.transform, 0, -250);
             Set(manager, "globe", Globe());
-            Set(manager, "racketModelCheck", RacketHolder());
+            Set(manager, "racketModelCheck", Obj("RacketModelCheck"));
             // A table picture a gimmick number (0 the plain table, 1 to 7 the gimmicks), one a drill.
             manager.tableImages = new Sprite[8];
             for (int i = 0; i < manager.tableImages.Length; i++) manager.tableImages[i] = Sprite("Table" + i);

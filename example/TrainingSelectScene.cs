@@ -7,8 +7,8 @@ namespace GameHost
     public static partial class Scenes
     {
         /// <summary>
-        /// The drills: a page a drill side by side, the level dialog with its cost in points, and
-        /// the first visit's explanation.
+        /// The drills: a page a drill side by side, the level dialog with its cost in points, the
+        /// dialog when points are short, and the first visit's explanation.
         /// </summary>
         static void TrainingSelectScene()
         {
@@ -58,6 +58,7 @@ namespace GameHost
             Set(manager, "notPointEnough", Hidden(Label("NotPointEnough", dialog.transform, "Not enough points", 0, -50).gameObject));
             Button start = Button("StartButton", dialog.transform, -200, -250, "Start", manager.LevelSelectButton);
             Set(manager, "startButtonImage", start.GetComponent<Image>());
+            Set(manager, "coinNotEnoughDialog", Closable("CoinNotEnoughDialog", canvas.transform));
             Switch("CloseButton", dialog.transform, 200, -250, "Close", dialog, false);
 
             Button("RacketButton", canvas.transform, -350, -800, "Racket", manager.RacketSelectButton);

@@ -159,9 +159,9 @@ public class BallMove : MonoBehaviour
             {
                 Vector3 v = GetComponent<Rigidbody>().velocity;
                 // Velocity crossed with an up vector gives a sideways force, so the path curves
-                // left or right by the sign of curvePower. For example, v = (0,0,5) and curvePower
-                // = 2 give the force (10,0,0).
-                Vector3 curvePos = Vector3.Cross(v, new Vector3(0, curvePower, 0));
+                // left or right by the sign of curvePower, scaled by CurveMultiplication's factor
+                // (1 until set). For example, v = (0,0,5) and curvePower = 2 give the force (10,0,0).
+                Vector3 curvePos = Vector3.Cross(v, new Vector3(0, curvePower * multiplication, 0));
                 myRD.AddForce(curvePos);
             }
         }
@@ -373,7 +373,7 @@ public class BallMove : MonoBehaviour
         rotation = new Vector3(angleCheck.z, angleCheck.x , angleCheck.x);
         // A zero rotation still gets a fixed topspin about x, so the ball never flies without
         // spin.
-        if (rotation.x + rotation.y + rotation.z == 0)
+        if (rotation == Vector3.zero)
         {
             bollModel.GetComponent<Rigidbody>().AddTorque(new Vector3(17, 0, 0), ForceMode.VelocityChange);
         }

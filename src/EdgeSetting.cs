@@ -95,10 +95,10 @@ public class EdgeSetting : MonoBehaviour
             netOpacity.transform.localPosition = new Vector3(netDefaultPos.x, netDefaultPos.y, netDefaultPos.z - difference / 2);
         }
 
-        // When only one side moves, the net's z scale grows by half the gap from the preset size,
-        // e.g. a preset of 1 and a request of 1.4 give 1.2.
+        // When only one side moves, the net's z scale moves half the way from the preset size to
+        // the request, e.g. a preset of 1 and a request of 1.4 give 1.2, and 0.6 gives 0.8.
         if (!surpoterChenge || !surpoterChenge_1) {
-            netOpacity.transform.localScale = new Vector3(netSize.x, netSize.y, GetDefalutNetSize.z + (Mathf.Abs(netSize.z - GetDefalutNetSize.z) / 2));
+            netOpacity.transform.localScale = new Vector3(netSize.x, netSize.y, GetDefalutNetSize.z + ((netSize.z - GetDefalutNetSize.z) / 2));
         }
         else
         {

@@ -19,7 +19,7 @@ public class FPSCounter : MonoBehaviour
         timeleft -= Time.deltaTime;
 
         // Adds the instantaneous frame rate scaled by timeScale, so a paused game adds zero.
-        accum += Time.timeScale / Time.deltaTime;
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
 
 

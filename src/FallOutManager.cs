@@ -40,10 +40,11 @@ public class FallOutManager : MonoBehaviour
             }
         }
 
-        // Runs every frame while the rally is over. It clears all remembered drops and sets the
-        // enemy aim back to 0.65 on both sides.
+        // Runs every frame while the rally is over. It clears all remembered hits and drops and
+        // sets the enemy aim back to 0.65 on both sides.
         if (ball.rallyEnd)
         {
+            fallOutList.Clear();
             fallPosListRight.Clear();
             fallPosListLeft.Clear();
             enemy.AimSidePositionRight = 0.65f;

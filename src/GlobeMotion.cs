@@ -86,9 +86,8 @@ public class GlobeMotion : MonoBehaviour
         yield return null;
         particle.SetActive(false);
         backRotation = true;
-        // backRotation was just set, so this always skips the ease-back and goes straight to the
-        // globe rotation.
-        if (endcountry == number || backRotation)
+        // The model eases back first, unless the globe already ends at this country.
+        if (endcountry == number)
         {
             backRotation = false;
             toRotation = true;

@@ -879,9 +879,8 @@ public class PlayGameController : GameControllerBase {
 
         // 動かさない処理なら正面に戻す
         if (!mainCamera.moveRotate) {
-            // Only the Y rotation is zeroed. The X and Z passed here are quaternion components,
-            // not angles.
-            mainCamera.transform.localRotation = Quaternion.Euler(mainCamera.transform.localRotation.x, 0, mainCamera.transform.localRotation.z);
+            // Only the Y rotation is zeroed; the pitch and roll are kept.
+            mainCamera.transform.localRotation = Quaternion.Euler(mainCamera.transform.localEulerAngles.x, 0, mainCamera.transform.localEulerAngles.z);
         }
         cameraAngleToggle.isOn = mainCamera.moveRotate;
     }

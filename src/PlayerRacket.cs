@@ -216,7 +216,8 @@ public class PlayerRacket : RacketBase {
         resultRacketMovement = racketPosition - oldPosition;
 
         //素振りの終わりを検知
-        bool isBackHit = false;
+        // Stays true only when every saved frame moved backward.
+        bool isBackHit = true;
         //保存した5フレーム分の移動量をずらす
         for (int i = 0; i < racketPosSave.Length; i++) {
             if (i < racketPosSave.Length - 1) {
@@ -268,7 +269,9 @@ public class PlayerRacket : RacketBase {
             if (collideSizeChenge)                                                                                                                 //当たり判定がフラグで変更されている場合
             {
                 // The size is restored after lagTime instead of at once, so the ball can still
-                // meet the enlarged collider just after the swing ends.
+                // meet the enlarged collider just after the swing ends. The flag is cleared now,
+                // so one restore starts a swing.
+                collideSizeChenge = false;
                 StartCoroutine(CollideBackSize());
             }
         }
@@ -295,7 +298,7 @@ public class PlayerRacket : RacketBase {
             float angleDif = Mathf.Abs(curveAngle - hitAngle);
 
             //フラグの切り替え
-            if (!isCurve && angleDif >= 50f && angleDif <= 100f) {
+            if (angleDif >= 50f && angleDif <= 100f) {
                 isCurve = true;
                 IsCurveToggleChenge(isCurve);
             } else {
@@ -369,9 +372,10 @@ public class PlayerRacket : RacketBase {
         //ミスの処理
         if (smash) {
             int randomCheck = Random.Range(0, 9);                               //ランダムのタイミングを設定
-            // Stamina ratio in tenths. Example: 45 out of 50 gives 9.
+            // Stamina ratio in tenths, capped at 8: from 80% up a smash is never missed, and the
+            // less stamina, the likelier a miss. Example: 45 out of 50 gives 9, then 8.
             int staminaCheck = (int)((stamina / maxStamina) * 10);             //どのくらいのスタミナなら失敗しないのかを計算
-            if (staminaCheck <= 8) {
+            if (staminaCheck >= 8) {
                 staminaCheck = 8;
             }
             if (randomCheck > staminaCheck) {

@@ -197,10 +197,10 @@ public class RacketBase : MonoBehaviour {
         if (staminaRank < 1f) {
             staminaRank = 1f;
         }
-        // Current stamina is rescaled so its fraction of the new maximum, 100 × rank, stays the
-        // same. Example: 40 out of 50 becomes 80 out of 100.
-        stamina *= ((100 * staminaRank) / maxStamina);
-        maxStamina = 100f * staminaRank;
+        // Current stamina is rescaled so its fraction of the new maximum, 50 × rank as in Start,
+        // stays the same. Example: 40 out of 50 becomes 80 out of 100 at rank 2.
+        stamina *= ((50 * staminaRank) / maxStamina);
+        maxStamina = 50f * staminaRank;
         staminaInputField.text = staminaRank.ToString();
     }
 

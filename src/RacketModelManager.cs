@@ -91,14 +91,14 @@ public class RacketModelManager : MonoBehaviour
 
         RacketData racket = SaveData.PlayerRacketParameterLoad();
 
-        // One-time pass guarded by RacketMoveOn: if old-format racket parameters exist, unlock as
-        // many entries as that list holds. More than 10 entries would run past racketModlData.
+        // One-time pass guarded by RacketMoveOn: if old-format racket parameters exist, unlock the
+        // rackets whose IDs that list holds.
         if (SaveData.RacketMoveOn == 0 && racket != null)
         {
 
             for (int i = 0; i < racket.racketIDList.Count; i++)
             {
-                SaveData.RacketOpenRecord(RacketData.racketModlData[i].racketID, 1);
+                SaveData.RacketOpenRecord(racket.racketIDList[i], 1);
             }
 
             SaveData.RacketMoveOn = 1;

@@ -13,7 +13,7 @@ public class RacketSelectManager : MonoBehaviour {
     [SerializeField] private List<RacketSelectParameter> nodeClones; // ラケットノードリスト
     [SerializeField] private GameObject racketModelCheck; // ラケットモデルチェック
     private int rankingNodeCount;   // ランキングのノードカウント(ランキングノードを特定するため)
-    private int racketSelectNumber; // ラケットセレクトナンバー
+    private int racketSelectNumber = -1; // ラケットセレクトナンバー
     public int selectNodeNumber;    // 選択しているノード
     private bool selectTollRacket;  // 選択しているラケットがトールラケットかどうか
 

@@ -157,7 +157,7 @@ public class RankingManager : MonoBehaviour
         bool toGlobe = false;
         if (!isPlayer)
         {
-            // Same AI racket after the player model keeps the model but sends it to the globe.
+            // The same AI racket with only its lock changed keeps the model and recolours it.
             if(modelCheckNumber == number && !playerModle)
             {
                 toGlobe = true;

@@ -19,8 +19,8 @@ public class TrainingGameController : GameControllerBase
     public static float intervalTime = 0.8f;//次のサーブまでの間隔
     public static float MaxTime = 30f;
     /// <summary>
-    /// Static, so it lives on when Continue reloads the Training scene. ResultAction sets it back
-    /// to 0.
+    /// Static, so it lives on when Continue reloads the Training scene. ResultAction and a start
+    /// that is not a continue set it back to 0.
     /// </summary>
     private static int CointinueCount = 0;//誰かに落とされてしまった時にコンティニューできるかどうかの記録用
     public static int TutorialNumber = 0;
@@ -31,7 +31,7 @@ public class TrainingGameController : GameControllerBase
     private static bool UseContinueCheck = false;//使い終わったかどうかの記録用
     /// <summary>
     /// Score to restore after a continue reload. Continue sets it, Initialize reads it, and
-    /// ResultAction sets it to 0.
+    /// ResultAction and a start that is not a continue set it to 0.
     /// </summary>
     private static int ContinuePoint;//練習途中で落とされてしまったときにコンティニューで使う過去の点数
     public static int ClearCount = 0;
@@ -66,7 +66,7 @@ public class TrainingGameController : GameControllerBase
     private bool countEnd;
     private int nowPoint;//トレーニング開始時のポイント記録用
 
-    string[] trainingHints = new string[] { "123", "124", "125", "126"};//トレーニングスタートの際の簡単な指導用
+    string[] trainingHints = new string[] { "123", "124", "125", "126", "22", "24"};//トレーニングスタートの際の簡単な指導用
 
     //チュートリアル-------------------------
     [HeaderAttribute("チュートリアル")]
@@ -335,6 +335,13 @@ public class TrainingGameController : GameControllerBase
             UseContinueCheck = false;
             clearCheckText.text = trainingCheck.scoreCount + "/" + ClearCount;
             Debug.Log("コンティニューー");
+        }
+        else
+        {
+            // A start that is not a continue forgets those of a training left through the pause
+            // dialog.
+            CointinueCount = 0;
+            ContinuePoint = 0;
         }
     }
 
@@ -629,10 +636,10 @@ public class TrainingGameController : GameControllerBase
             UseContinueCheck = true;
             if (menu == TrainingMenu.Rally)
             {
-                // Rally lowers the target by 4 after a continue. A result below 0 becomes 1, e.g.
-                // 3 gives -1, which becomes 1.
+                // Rally lowers the target by 4 after a continue. A result of 0 or below becomes 1,
+                // e.g. 3 gives -1, which becomes 1.
                 ClearCount -= 4;
-                if (ClearCount < 0)
+                if (ClearCount <= 0)
                 {
                     ClearCount = 1;
                 }

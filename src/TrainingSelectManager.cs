@@ -115,8 +115,7 @@ public class TrainingSelectManager : MonoBehaviour {
 	private void PlayCheck() {
 		// selectNumber comes from the page controller each frame, so it must be in 0 to 3 here.
 		usePointText.text = TrainingCost [selectNumber] [selectLevel].ToString ();
-		// This only greys the button and shows the notice. LevelSelectButton checks no points
-		// itself.
+		// This greys the button and shows the notice; LevelSelectButton checks the points again.
 		if (SaveData.PointCount < TrainingCost [selectNumber] [selectLevel]) {
 			startButtonImage.color = new Color (0.7f, 0.7f, 0.7f, 1f);
 			notPointEnough.SetActive (true);
@@ -132,6 +131,12 @@ public class TrainingSelectManager : MonoBehaviour {
 	public void LevelSelectButton() {
 		int cost = 0;
 		cost = TrainingCost [selectNumber] [selectLevel];
+		// In debug mode play is allowed without enough points, which then stop at zero.
+		if (SaveData.PointCount < cost && !GameControllerBase.IsDebug) {
+			coinNotEnoughDialog.SetActive (true);
+			return;
+		}
+		SaveData.PointCount = Mathf.Max (0, SaveData.PointCount - cost);
 
 		menu = (TrainingGameController.TrainingMenu)selectNumber;
 		TrainingGameController.trainingLevel = selectLevel;

@@ -200,6 +200,17 @@ namespace GameTests
             Gimmick(7);
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<FallOutGimmick>().Any(p => p.transform.position.y < 0.6f), 60));
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<FallOutGimmick>().All(p => p.transform.position.y > 0.7f), 10));
+            // Pieces the ball left just before the rally ended drop in no later rally.
+            var pieces = UnityEngine.Object.FindObjectsOfType<FallOutGimmick>();
+            var fallOut = UnityEngine.Object.FindObjectOfType<FallOutManager>();
+            Assert.True(Play.Until(() => !Ball.rallyEnd && Ball.rallyCount > 0, 10));
+            foreach (var piece in pieces.Skip(1)) fallOut.FallCheck(piece);
+            Ball.transform.position = new Vector3(0, -0.1f, 0.5f);
+            Assert.True(Play.Until(() => Ball.rallyEnd, 1));
+            Assert.True(Play.Until(() => !Ball.rallyEnd && Ball.rallyCount == 1, 10));
+            fallOut.FallCheck(pieces[0]);
+            Assert.True(Play.Until(() => pieces[0].transform.position.y < 0.7f, 2));
+            Assert.All(pieces.Skip(1), p => Assert.True(p.transform.position.y > 0.7f));
         }
 
         [Fact]

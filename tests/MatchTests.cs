@@ -226,9 +226,15 @@ namespace GameTests
             var game = UnityEngine.Object.FindObjectOfType<PlayGameController>();
             var points = UnityEngine.Object.FindObjectOfType<PointManager>();
             var player = UnityEngine.Object.FindObjectOfType<RacketPlay>();
+            // The camera, turned by a deep shot, keeps its pitch when the angle toggle goes off.
+            Transform camera = UnityEngine.Object.FindObjectOfType<CameraMove>().transform;
+            camera.localRotation = Quaternion.Euler(10f, 5f, 0);
+            play.Run("call PlayGameController.CameraAngleMove");
+            Assert.Equal(10f, camera.localEulerAngles.x, 1);
+            Assert.Equal(0f, camera.localEulerAngles.y, 1);
             play.Run("call PlayGameController.DebugUIActiveChenge", "set PointManager.setCountInputField 5");
             Assert.Equal(5, points.SetCount);
-            play.Run("call PlayGameController.CurveChenge", "call PlayGameController.LobOrDrop", "call PlayGameController.CameraAngleMove", "call PlayGameController.CameraPosMove");
+            play.Run("call PlayGameController.CurveChenge", "call PlayGameController.LobOrDrop", "call PlayGameController.CameraPosMove");
             Assert.False(GameControllerBase.CurveCheck);
             Assert.True(GameControllerBase.Lob);
             Assert.False(CameraMove.moveRotateCheck);
@@ -244,6 +250,12 @@ namespace GameTests
             play.Run("set RacketPlay.powerInputField 30", "set RacketPlay.spinInputField 40", "set RacketPlay.staminaInputField 20");
             Func<string, object> racket = name => typeof(RacketBase).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(player);
             Assert.Equal((30f, 40f, 20f), (racket("powerRank"), racket("spinRank"), racket("stamina")));
+            // Tired, a smash can be missed.
+            play.Run("call RacketPlay.PlayerAIChenge");
+            Assert.True(Play.Until(() => !Ball.rallyEnd && Ball.rallyCount > 0 && Ball.GetComponent<Rigidbody>().velocity.z < 0, 30));
+            Ball.smashCheck = true;
+            Assert.True(Play.Until(() => Ball.hitIsPlayer, 3));
+            Assert.True((bool)racket("miss"));
             play.Run("call PointManager.Lose");
             Assert.True(Play.Shown("LoseUI"));
             Assert.Equal(("0", "3"), (TextOf("PlayerSetCount"), TextOf("EnemySetCount")));

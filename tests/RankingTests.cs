@@ -135,9 +135,12 @@ namespace GameTests
         [Fact]
         public void RacketsShowTheirLockAndASelectedOneIsSavedAndShownOnTheTitle()
         {
+            // An older version's save lists the rackets owned by their IDs; they are unlocked once.
             var play = new Play();
-            SaveData.RacketOpenRecord(RacketData.racketModlData[3].racketID, 1);
+            PlayerPrefs.SetString("PlayerRacketParameter", "{\"racketIDList\":[1," + RacketData.racketModlData[3].racketID + "]}");
+            play.Restart();
             play.Run("call TitleManager.TutorialSkip", "call TitleManager.RacketSelectButton", "wait 1.2");
+            Assert.NotNull(GameObject.Find("RacketModel0(Clone)"));
             var images = Object.FindObjectsOfType<RacketSelectParameter>().Select(n => n.racketImage).ToList();
             Assert.Equal(10, images.Count);
             Assert.Equal(new[] { 0, 3 }, Enumerable.Range(0, 10).Where(i => images[i].color.r == 1f));
@@ -172,8 +175,11 @@ namespace GameTests
             play.Run("call TitleManager.TutorialSkip", "call TitleManager.DebugChenge", "tap 340 860", "wait 1.2");
             Assert.Equal("TestRacketSelect", SceneManager.GetActiveScene().name);
             Transform globe = GameObject.Find("Globe").transform;
+            // The model, turned by its animation, eases back first.
+            GameObject.Find("GlobeModel").transform.localRotation = Quaternion.Euler(0, 30f, 0);
             play.Run("tap 380 1460", "wait 1");
             Assert.Equal(-140f, Angle(globe.eulerAngles.y), 1);
+            Assert.Equal(0f, Angle(GameObject.Find("GlobeModel").transform.localEulerAngles.y), 1);
             play.Run("call GlobeMotion.RotationButton", "wait 1");
             Assert.Equal(0f, Angle(globe.eulerAngles.y), 1);
             play.Run("tap 540 160", "wait 1.2", "tap 740 860", "wait 1.2");

@@ -153,6 +153,13 @@ namespace GameTests
             play.Run("wait 4.5");
             Assert.True(float.Parse(TextOf("Time"), CultureInfo.InvariantCulture) < 30f);
 
+            // Left through the pause dialog after a continue, which is sent; the next start has none.
+            SaveData.CoinCount = ServerSave.ContinueCost;
+            play.Run("wait 30", "call TrainingGameController.Continue", "wait 1.2", "call TrainingGameController.PauseButton", "call TrainingGameController.PauseStageSelectButton", "wait 1.2");
+            Assert.Equal(1, JALNEDOR.Server.Records().Last(r => r["call"].GetString() == "InsertGameStage")["continueCount"].GetInt32());
+            ScrollTo(play, 10);
+            play.Run("call StageSelectManager.StartButton", "wait 6.6");
+
             // Its clear: the same records and rewards as a match.
             SaveData.LifeCount = 1;
             Object.FindObjectOfType<TrainingCheck>().scoreCount = 9;
@@ -161,7 +168,8 @@ namespace GameTests
             Assert.True(Play.Until(() => Play.Shown("WinUI"), 6));
             Assert.Equal(("Stage 10", "10/10"), (TextOf("Enemy"), TextOf("ScoreText")));
             Assert.Equal((2, 1, 10), (SaveData.LifeCount, SaveData.StageClearLoad(10), SaveData.MaxClearStage));
-            Assert.Equal(10, JALNEDOR.Server.Records().Last(r => r["call"].GetString() == "InsertGameStage")["stageNumber"].GetInt32());
+            var record = JALNEDOR.Server.Records().Last(r => r["call"].GetString() == "InsertGameStage");
+            Assert.Equal((10, 0), (record["stageNumber"].GetInt32(), record["continueCount"].GetInt32()));
         }
 
         [Fact]

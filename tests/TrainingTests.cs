@@ -60,7 +60,7 @@ namespace GameTests
         public void TheSelectScreenPagesTheDrillsAndCostsTheirLevel()
         {
             var play = new Play();
-            play.Run("call TitleManager.TutorialSkip", "call TitleManager.DebugChenge", "call TitleManager.TrainingButton", "wait 1.2");
+            play.Run("call TitleManager.TutorialSkip", "call TitleManager.TrainingButton", "wait 1.2");
             Assert.True(Play.Shown("TrainingTutorialDialog"));
             string[] names = { "Target Break", "Edge Snipe", "Spin", "Rally" };
             var pager = Object.FindObjectOfType<PageController>();
@@ -81,11 +81,14 @@ namespace GameTests
             Assert.Equal("50", TextOf("UsePoint"));
             play.Run(BattleTests.Tap(GameObject.Find("normalToggle").GetComponent<Toggle>()));
             Assert.Equal("20", TextOf("UsePoint"));
-            SaveData.PointCount = 20;
+            // Start needs the points and takes them.
+            play.Run("call TrainingSelectManager.LevelSelectButton", "wait 1.2");
+            Assert.Equal(("TrainingSelect", true), (SceneManager.GetActiveScene().name, Play.Shown("CoinNotEnoughDialog")));
+            SaveData.PointCount = 25;
             play.Run("wait 0.1");
             Assert.False(Play.Shown("NotPointEnough"));
             play.Run("call TrainingSelectManager.LevelSelectButton", "wait 1.2");
-            Assert.Equal(("Training", TrainingGameController.TrainingMenu.Rally, 1), (SceneManager.GetActiveScene().name, Game.menu, SaveData.TrainingPlayCount));
+            Assert.Equal(("Training", TrainingGameController.TrainingMenu.Rally, 1, 5), (SceneManager.GetActiveScene().name, Game.menu, SaveData.TrainingPlayCount, SaveData.PointCount));
             Assert.Equal(11, TrainingGameController.sendTrainingID);
             play.Run("call TrainingGameController.TitleButton", "wait 1.2", "call TitleManager.TrainingButton", "wait 1.2");
             Assert.False(Play.Shown("TrainingTutorialDialog"));
@@ -141,6 +144,11 @@ namespace GameTests
             Assert.Equal("1/10", TextOf("ClearCheck"));
             Return(play, 0.12f);
             Assert.Equal("2/10", TextOf("ClearCheck"));
+
+            // Smash and Ring, which no page offers, still start with their hint.
+            TrainingSelectManager.menu = TrainingGameController.TrainingMenu.Smash;
+            play.Run("scene Training", "wait 0.1");
+            Assert.Equal("Hit hard to break the targets.", TextOf("Hint"));
         }
 
         [Fact]
