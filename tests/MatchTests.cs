@@ -137,13 +137,15 @@ namespace GameTests
             play.Run("wait 2.6");
             Assert.Equal("2", TextOf("EnemyScore"));
 
-            // The serve has passed to the CPU; its serve touches the net, lands in, and is played again.
+            // The serve has passed to the CPU: its first serve lands and goes unreturned; its next
+            // touches the net, lands in, and is played again.
+            Assert.True(Play.Until(() => TextOf("EnemyScore") == "3", 10));
             Assert.True(Play.Until(() => Ball.serveBoundCheck, 6));
             Ball.transform.position = new Vector3(0, 0.92f, 0.1f);
             rb.velocity = new Vector3(0, 0.5f, -2f);
             Assert.True(Play.Until(() => Play.Shown("let"), 3));
             play.Run("wait 3");
-            Assert.Equal("2", TextOf("EnemyScore"));
+            Assert.Equal("3", TextOf("EnemyScore"));
             Assert.Equal("0", TextOf("PlayerScore"));
         }
 
