@@ -13,20 +13,20 @@ namespace JALNEDOR
     /// <summary>The server's side: the records it was sent.</summary>
     public static class Server
     {
-        public static string File_ { get { return Path.Combine(Application.persistentDataPath, "server.jsonl"); } }
+        public static string FilePath { get { return Path.Combine(Application.persistentDataPath, "server.jsonl"); } }
 
         internal static void Keep(string call, Dictionary<string, object> values)
         {
             var record = new Dictionary<string, object> { ["call"] = call, ["time"] = DateTime.Now.ToString("s") };
             foreach (var v in values) record[v.Key] = v.Value;
-            File.AppendAllText(File_, JsonSerializer.Serialize(record) + "\n");
+            File.AppendAllText(FilePath, JsonSerializer.Serialize(record) + "\n");
         }
 
         /// <summary>The records kept, oldest first.</summary>
         public static List<Dictionary<string, JsonElement>> Records()
         {
-            if (!File.Exists(File_)) return new List<Dictionary<string, JsonElement>>();
-            return File.ReadAllLines(File_).Where(l => l.Length > 0)
+            if (!File.Exists(FilePath)) return new List<Dictionary<string, JsonElement>>();
+            return File.ReadAllLines(FilePath).Where(l => l.Length > 0)
                 .Select(l => JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(l)).ToList();
         }
     }

@@ -82,14 +82,14 @@ namespace UnityEngine
         static Dictionary<string, string> values;
         static string loadedFrom;
 
-        static string File_ { get { return Path.Combine(Application.persistentDataPath, "prefs.txt"); } }
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "prefs.txt"); } }
 
         static Dictionary<string, string> Values
         {
             get
             {
-                if (values != null && loadedFrom == File_) return values;
-                loadedFrom = File_;
+                if (values != null && loadedFrom == FilePath) return values;
+                loadedFrom = FilePath;
                 values = new Dictionary<string, string>();
                 if (File.Exists(loadedFrom))
                     foreach (string line in File.ReadAllLines(loadedFrom))
@@ -129,7 +129,7 @@ namespace UnityEngine
         /// <summary>Writes the file; Unity also does when the app pauses or quits.</summary>
         public static void Save()
         {
-            File.WriteAllLines(File_, Values.OrderBy(p => p.Key, System.StringComparer.Ordinal).Select(p => p.Key + "=" + Escape(p.Value)));
+            File.WriteAllLines(FilePath, Values.OrderBy(p => p.Key, System.StringComparer.Ordinal).Select(p => p.Key + "=" + Escape(p.Value)));
         }
 
         /// <summary>The saved keys and values, for the host to show.</summary>
