@@ -325,23 +325,21 @@ public class EnemyAI : MonoBehaviour {
 
         int maxValueNumber = 0;
         int maxValue = 0;
-        int smallValue = 0;
-
-        string aaa = string.Empty;
+        int styleTotal = 0;
 
         // Each style's total is its fixed base in para.aimPoint plus the situational score.
         // Because maxValue starts at 0, the result stays AimPlayer when every total is negative. A
         // total of exactly 0 can still win the coin flip below.
         for (int i = 0; i < para.aimPoint.Length; ++i)
         {
-            smallValue = para.aimPoint[i] + aimPoint[i];
+            styleTotal = para.aimPoint[i] + aimPoint[i];
 
-            if (maxValue < smallValue)
+            if (maxValue < styleTotal)
             {
-                maxValue = smallValue;
+                maxValue = styleTotal;
                 maxValueNumber = i;
             }
-            else if (maxValue == smallValue)
+            else if (maxValue == styleTotal)
             {
                 // Ties are settled by a coin flip against the current leader. With three equal
                 // totals, the last one wins with probability 1/2 and the first with 1/4, so the
@@ -350,12 +348,10 @@ public class EnemyAI : MonoBehaviour {
 
                 if (rnd == 0)
                 {
-                    maxValue = smallValue;
+                    maxValue = styleTotal;
                     maxValueNumber = i;
                 }
             }
-
-            aaa += i + " : " + smallValue + ", ";
         }
 
         // Maps the winning index back to a style. Any index outside the enum leaves the AimPlayer
@@ -443,8 +439,7 @@ public class EnemyAI : MonoBehaviour {
                 }
 
                 int rnd = UnityEngine.Random.Range(0, 2);
-                float temp1 = 0;
-                float temp2 = 0;
+                float innerEdge = 0;
 
                 // Picks the left or right edge with equal chance.
                 if (rnd == 0)
@@ -452,16 +447,14 @@ public class EnemyAI : MonoBehaviour {
                     // The aim band narrows toward the edge as level rises. With a left edge of
                     // 0.65, each level step is 0.65/2/7 ≈ 0.046. Level 1 therefore aims within
                     // [-0.65, -0.325], while level 7 aims within [-0.65, ≈-0.604].
-                    temp1 = -AimSidePositionLeft - ((-AimSidePositionLeft / 2) / 7) * (8 - para.level);
-                    temp2 = -AimSidePositionLeft;
-                    aimRng = UnityEngine.Random.Range(-AimSidePositionLeft, temp1);
+                    innerEdge = -AimSidePositionLeft - ((-AimSidePositionLeft / 2) / 7) * (8 - para.level);
+                    aimRng = UnityEngine.Random.Range(-AimSidePositionLeft, innerEdge);
                 }
                 else
                 {
                     // Mirrors the left-edge case, using the right edge value.
-                    temp1 = AimSidePositionRight - ((AimSidePositionRight / 2) / 7) * (8 - para.level);
-                    temp2 = AimSidePositionRight;
-                    aimRng = UnityEngine.Random.Range(temp1, AimSidePositionRight);
+                    innerEdge = AimSidePositionRight - ((AimSidePositionRight / 2) / 7) * (8 - para.level);
+                    aimRng = UnityEngine.Random.Range(innerEdge, AimSidePositionRight);
                 }
 
                 returnVec = new Vector3(aimRng - player1Position.x, hitPower.y + flyUp, hitPower.z + hitSpeedZ);
@@ -534,7 +527,7 @@ public class EnemyAI : MonoBehaviour {
 
                 // As with the lob, depth is a displacement from the opponent's own z and not a
                 // scaled hitPower.z.
-                returnVec = new Vector3(aimRng - player1Position.x, hitPower.y + flyUp, ((targetZPos - player1Position.z) * 1f));
+                returnVec = new Vector3(aimRng - player1Position.x, hitPower.y + flyUp, targetZPos - player1Position.z);
                 break;
 
             default:

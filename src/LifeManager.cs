@@ -57,17 +57,17 @@ public class LifeManager : MonoBehaviour
         DateTime pauseTime = DateTime.Parse(SaveData.LifeMoveTime);
 
 
-        double a = (nowTime - pauseTime).TotalSeconds;
+        double passSeconds = (nowTime - pauseTime).TotalSeconds;
 
 
 
         float needTime = (ServerSave.LifeMax - SaveData.LifeCount) * recoveryTime;
 
-        Debug.Log( "---------------------------------------" + a +"秒たっている" + "  "
+        Debug.Log( "---------------------------------------" + passSeconds +"秒たっている" + "  "
             +needTime + "秒必要 -------------------------");
 
         //経過時間が満タンまでに必要な時間を超えたら全快にする
-        if (a >= needTime)
+        if (passSeconds >= needTime)
         {
             SaveData.LifeCount = ServerSave.LifeMax;
             SaveData.LifeCounter = 0;
@@ -76,7 +76,7 @@ public class LifeManager : MonoBehaviour
         {
             // Whole intervals elapsed, capped at the missing lives; with a 300 s interval and 700
             // s elapsed, 2 lives are added.
-            int addCount = Mathf.Clamp((int)(a / recoveryTime), 0, (ServerSave.LifeMax -  SaveData.LifeCount));
+            int addCount = Mathf.Clamp((int)(passSeconds / recoveryTime), 0, (ServerSave.LifeMax -  SaveData.LifeCount));
             SaveData.LifeCount = SaveData.LifeCount + addCount;
 
 
@@ -92,7 +92,7 @@ public class LifeManager : MonoBehaviour
 
 
             // The remaining countdown; 300 - (700 % 300) = 200 s.
-            SaveData.LifeCounter = recoveryTime - ((float)a % (float)recoveryTime);
+            SaveData.LifeCounter = recoveryTime - ((float)passSeconds % recoveryTime);
         }
 
 
@@ -188,10 +188,10 @@ public class LifeManager : MonoBehaviour
 
         }
 
-        int ms1 = (int)(recoveryTime / 60);
-        int ms2 = (int)(recoveryTime % 60);
+        int minutes = (int)(recoveryTime / 60);
+        int seconds = (int)(recoveryTime % 60);
 
-        recoveryTimer = ms1.ToString("00") + ":" + ms2.ToString("00");
+        recoveryTimer = minutes.ToString("00") + ":" + seconds.ToString("00");
 
         return recoveryTimer;
     }

@@ -64,7 +64,7 @@ public class NetRotate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float a = Time.deltaTime * moveSpeed;
+        float angleStep = Time.deltaTime * moveSpeed;
         // The swing reverses once the offset reaches maxAngle in either direction; with maxAngle 0
         // it flips every frame, so the net jitters in place.
         if (Mathf.Abs(addAgngle) >= maxAngle)
@@ -74,11 +74,11 @@ public class NetRotate : MonoBehaviour
 
         if (anglePlus)
         {
-            addAgngle += a;
+            addAgngle += angleStep;
         }
         else
         {
-            addAgngle -= a;
+            addAgngle -= angleStep;
         }
 
         // Only the y angle oscillates, around the angle captured on enable.

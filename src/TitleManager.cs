@@ -275,9 +275,7 @@ public class TitleManager : MonoBehaviour {
         MainManager.User.GenerateId = saveID;
         SaveData.GenerateId = saveID;
         PlayerPrefs.Save();
-        int number = SaveData.PlayerSelectRacket;
-        // The out parameter overwrites number with the value from RacketIns; the earlier read of
-        // PlayerSelectRacket is discarded.
+        int number;
         RacketModelManager.Instance.RacketIns(out number);
 
         RacketData.id = RacketData.racketModlData[number].racketID;
@@ -351,20 +349,20 @@ public class TitleManager : MonoBehaviour {
     }
 
     public void StageOpen() {
-        int c = 0;
+        int lastStageID = 0;
 
         // Clears the first N stages, where N is the typed number. int.Parse throws an exception if
         // the input is not an integer.
         for (int i = 0; i < StageSelectManager.stageMsts.Length && i < int.Parse(stageOpenInput.text); i++) {
             SaveData.StageClearRecord(StageSelectManager.stageMsts[i].stageID, 1);
-            c = StageSelectManager.stageMsts[i].stageID;
+            lastStageID = StageSelectManager.stageMsts[i].stageID;
         }
 
 
-        // c is the last stage ID cleared, and MaxClearStage only ever increases here. An input of
-        // 0 or less leaves c at 0.
-        if (SaveData.MaxClearStage < c) {
-            SaveData.MaxClearStage = c;
+        // lastStageID is the last stage ID cleared, and MaxClearStage only ever increases here. An
+        // input of 0 or less leaves it at 0.
+        if (SaveData.MaxClearStage < lastStageID) {
+            SaveData.MaxClearStage = lastStageID;
         }
     }
 
