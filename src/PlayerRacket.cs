@@ -156,7 +156,6 @@ public class PlayerRacket : RacketBase {
         if (Input.GetMouseButton(0)) {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            hit = new RaycastHit();
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask)) {
                 float x = hit.point.x;
                 // Hits outside the z range from -5 to -0.05 are projected along the camera ray
@@ -212,8 +211,7 @@ public class PlayerRacket : RacketBase {
     //ラケットのパワーの計算
     public void PowerCalculation() {
         //移動量ののうち、素振りの計算
-        Vector3 resultRacketMovement = Vector3.zero;
-        resultRacketMovement = racketPosition - oldPosition;
+        Vector3 resultRacketMovement = racketPosition - oldPosition;
 
         //素振りの終わりを検知
         // Stays true only when every saved frame moved backward.
@@ -541,7 +539,7 @@ public class PlayerRacket : RacketBase {
                         // A tossed serve has less forward force. Its topspin grows with the toss
                         // height above defalsYPosition.
                         resultPower = new Vector3(resultPower.x, resultPower.y, resultPower.z / 1.2f);     //補正をかけた力を受け取る
-                        powerResult1 = addPower.z / (serveTossAddMathf * 1f);                                   //重力を一定間隔持つに
+                        powerResult1 = addPower.z / serveTossAddMathf;                                          //重力を一定間隔持つに
                         float powerResult2 = ((ball.transform.position.y - defalsYPosition) / 50f);               //落差に合わせて下向きの回転量に　トスを上げると回転の量が増え調整できる
                         ball.downForce = powerResult1 + powerResult2;                                                      //回転を下向きにする
                     } else                                                          //トスに追加パワーをかけない　フラットサーブ用

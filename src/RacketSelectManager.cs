@@ -162,7 +162,7 @@ public class RacketSelectManager : MonoBehaviour {
         yield return null;
         // Index 0 maps to 1 (top) and the last to 0, e.g. racket 3 of 10 gives 6/9 ≈ 0.67. With a
         // single racket this divides by zero.
-        scrollbar.value = (float)(RacketData.racketModlData.Length - 1 - number) / (float)(RacketData.racketModlData.Length - 1);
+        scrollbar.value = (float)(RacketData.racketModlData.Length - 1 - number) / (RacketData.racketModlData.Length - 1);
         nodeClones[number].selectOn.SetActive(true);
     }
 
@@ -175,7 +175,7 @@ public class RacketSelectManager : MonoBehaviour {
         touchScroll = true;
         scrollTime = 0;
         scrollStartvalue = scrollbar.value;
-        scrollEndvalue = (float)(RacketData.racketModlData.Length - 1 - number) / (float)(RacketData.racketModlData.Length - 1);
+        scrollEndvalue = (float)(RacketData.racketModlData.Length - 1 - number) / (RacketData.racketModlData.Length - 1);
     }
 
     /// <summary>

@@ -140,7 +140,7 @@ public class RankingManager : MonoBehaviour
     IEnumerator ScrollbarSet()
     {
         yield return null;
-        scrollbar.value = (float)SaveData.PlayerRankingNumber / (float)EnemyAI.aiPara.Count;
+        scrollbar.value = (float)SaveData.PlayerRankingNumber / EnemyAI.aiPara.Count;
     }
 
     public void RacketModelChenge(int number, bool isPlayer, AIParameter.Country country,bool isLock = false)

@@ -151,7 +151,7 @@ public class TrainingCheck : MonoBehaviour {
 	}
 
 	public void BreakObjeSet() {
-		BreakObje outObje = Instantiate (breakObjePre) as BreakObje;
+		BreakObje outObje = Instantiate (breakObjePre);
 		outObje.gameControllerBase = trainingGameController;
 		outObje.ballTrail = ball.GetComponent<TrailRenderer>();
 		outObje.player = player;
@@ -176,7 +176,7 @@ public class TrainingCheck : MonoBehaviour {
 	}
 
 	public void SnipeingObjeSet() {
-		SnipeingObje outObje = Instantiate (snipeingObje) as SnipeingObje;
+		SnipeingObje outObje = Instantiate (snipeingObje);
 		outObje.SnipeingSet (trainingGameController);
 		outObje.check = this;
 		outObje.ball = ball;
@@ -202,7 +202,7 @@ public class TrainingCheck : MonoBehaviour {
 		if (aimNumber > 1) {
 			rootNumber = aimNumber - 1;
 		}
-		SpinCheckObje spinObje = Instantiate (spinCheckObje) as SpinCheckObje;
+		SpinCheckObje spinObje = Instantiate (spinCheckObje);
 		spinObje.SpinObjeSet(rootNumber, this, trainingGameController);
 	}
 

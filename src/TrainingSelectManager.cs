@@ -129,8 +129,7 @@ public class TrainingSelectManager : MonoBehaviour {
 	///　トレーニング選択後に決定
 	/// </summary>
 	public void LevelSelectButton() {
-		int cost = 0;
-		cost = TrainingCost [selectNumber] [selectLevel];
+		int cost = TrainingCost [selectNumber] [selectLevel];
 		// In debug mode play is allowed without enough points, which then stop at zero.
 		if (SaveData.PointCount < cost && !GameControllerBase.IsDebug) {
 			coinNotEnoughDialog.SetActive (true);

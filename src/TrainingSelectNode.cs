@@ -78,6 +78,6 @@ public class TrainingSelectNode : MonoBehaviour {
 
 	public void SelectTraining() {
 		TrainingSelectManager.menu = menu;
-		SceneManager.LoadSceneAsync ("Training");
+		SceneManager.LoadSceneAsync (SceneName.Training.ToString());
 	}
 }

@@ -40,7 +40,7 @@ public class UserDataSetting : MonoBehaviour {
 		countrySetOriginal.gameObject.SetActive (false);
 
 		for(int i = 0; i < countryCount; i++) {
-			CountrySet setOutObje = Instantiate (countrySetOriginal) as CountrySet;
+			CountrySet setOutObje = Instantiate (countrySetOriginal);
 			setOutObje.transform.SetParent (countrySetOriginal.transform.parent);
 			setOutObje.transform.localScale = new Vector3 (1f, 1f, 1f);
 			setOutObje.NodeCountrySet (this, i);
@@ -66,7 +66,7 @@ public class UserDataSetting : MonoBehaviour {
 		yield return null;
 		// Maps the index onto 0 to 1. For example, with 11 countries, index 5 gives 0.5. A
 		// single-country enum would divide by zero.
-		float value = (float)countrySelectNumber / (float)(System.Enum.GetValues (typeof(AIParameter.Country)).Length - 1);
+		float value = (float)countrySelectNumber / (System.Enum.GetValues (typeof(AIParameter.Country)).Length - 1);
 		scrollbar.value = value;
 	}
 
